@@ -1,0 +1,33 @@
+// Stand-in for 2D Toolkit's tk2dButton (Unikron Software): a host's Press() does what a tap does.
+using UnityEngine;
+
+public class tk2dButton : MonoBehaviour
+{
+	public delegate void ButtonHandlerDelegate(tk2dButton source);
+
+	public Camera viewCamera;
+	public GameObject targetObject = null;
+	public string messageName = "";
+
+	public event ButtonHandlerDelegate ButtonPressedEvent;
+	public event ButtonHandlerDelegate ButtonAutoFireEvent;
+	public event ButtonHandlerDelegate ButtonDownEvent;
+	public event ButtonHandlerDelegate ButtonUpEvent;
+
+	// Forgets the camera, so that the next one set is used.
+	public void ResetCamera() { viewCamera = null; }
+
+	// Host side: a tap, in 2D Toolkit's order. Down, then auto-fire for the frame the button is held;
+	// on release the message to targetObject, then Up, then Pressed. An inactive or disabled button
+	// takes no tap, and one deactivated while held is not released (its coroutine stops in 2D Toolkit).
+	public void Press()
+	{
+		if (!isActiveAndEnabled) return;
+		if (ButtonDownEvent != null) ButtonDownEvent(this);
+		if (ButtonAutoFireEvent != null) ButtonAutoFireEvent(this);
+		if (!isActiveAndEnabled) return;
+		if (targetObject) targetObject.SendMessage(messageName);
+		if (ButtonUpEvent != null) ButtonUpEvent(this);
+		if (ButtonPressedEvent != null) ButtonPressedEvent(this);
+	}
+}
