@@ -3774,11 +3774,13 @@ public class GameManager : Singleton<GameManager>
 		SouthWetland = 4,
 		RedRiver = 5,
 		Num = 6,
+		TinyLay = ThunderLake, FattyLay = CircleLake, NUM = Num,	// 別版の名前: ステージ選択の0/1番目 (StageSelctGUI, StageSelectIcon), コース数
 	}
 	public enum DebugLanguageType {
 		Japanese = 0,
 		English = 1,
 	}
+	public enum EventFlagType { ReturnNoAffirmation = 1, ReturnAffirmation = 2, }	// 報酬フラグの1の位: 参加中/報酬受取待ち (OldEventGUI, EventRewardState と同じ値)
 	public enum EventRewardState {
 		NoJoiningEvent = 0,
 		JoiningEvent = 1,
@@ -3803,6 +3805,7 @@ public class GameManager : Singleton<GameManager>
 		BingoSheet = 14,
 		BigFishContest = 15,
 		HeavyFishContest = 16,
+		Normal = MissionClearChallenge, MeanRouletteChallenge = MissionClearChallenge,	// 別版の名前: ミッションクリア数のイベント (MissionClearAnime: 加点+1, LandingGUI)
 	}
 	[Serializable]
 	public struct FreeFishingInfo {
@@ -3816,7 +3819,9 @@ public class GameManager : Singleton<GameManager>
 		public Vector3		initPosition;
 		public Vector3		initRotation;
 	}
+	public enum GameMode { GameMode_fishing = 0, }	// LMBMonsterRankingGUI: monsterSizeFishing/getMaxWeight の引数 (0 = ラージマウスバス)
 	public enum GameStatusNum {
+		None = -1,	// 未設定 (GameGUIManager.Awake: None なら MainMenu にする)
 		Title = 0,
 		MainMenu = 1,
 		FreeFishing = 2,
@@ -3850,6 +3855,7 @@ public class GameManager : Singleton<GameManager>
 	public enum MissionType {
 		Solo_Mission = 0,
 		VS_Mission = 1,
+		Mission = Solo_Mission, Musik = Solo_Mission,	// 別版の名前: ソロミッション (MissionClearAnime, MissionFailedGUIMove, CommonGUI で VS_Mission と対)
 	}
 	[Serializable]
 	public struct NPCInformation {

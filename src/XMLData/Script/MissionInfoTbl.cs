@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class MissionInfoTbl : MonoBehaviour {
 
+    public static class MissionType { public const GameManager.MissionType Solo = GameManager.MissionType.Solo_Mission; }   // SoloMissionGUI: missionInfo.missionType と比較
     [System.Serializable]
     public struct MissionAssistInfo
     {

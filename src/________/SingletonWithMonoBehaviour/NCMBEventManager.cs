@@ -482,6 +482,43 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 		return 0;
 	}
 	
+	// 大会のNPCデータを更新する。今回の開催分が未登録なら、NPCテーブル全員分を登録する。
+	// (呼び出し側は GameManager.TournamentIndex を tournamentIndex にしてから呼ぶ: SetNpcTournamentData がそれを使う)
+	public void UpdateNPCEventData(int tournamentIndex)
+	{
+		if(!IsReachableNetwork()) { isConnectError = true;	return; }
+
+		int targetTournamentIndex = (EventCourseDay + tournamentIndex) % Bass3Define.TournamentNum;
+		int monthIndex = (EventCourseDay + tournamentIndex) / Bass3Define.TournamentNum;
+
+		//今回の開催分のNPCデータ(ProfileIdが空、sortが開催番号分以上)を数える
+		NCMB.NCMBQuery<NCMB.NCMBObject> query = new NCMB.NCMBQuery<NCMB.NCMBObject>("TournamentData" + targetTournamentIndex.ToString());
+		query.WhereEqualTo("ProfileId", string.Empty);
+		query.WhereGreaterThanOrEqualTo("sort", (long)monthIndex * Bass3Define.FishNumIndexSort);
+
+		AddSyncConnectingCount(1);
+		query.CountAsync((int count, NCMB.NCMBException e) =>
+		{
+			if(e != null)
+			{
+				isConnectError = true;
+			}
+			else {
+				isConnectError = false;
+				//未登録ならNPC全員分を送信
+				if(count == 0)
+				{
+					TournamentNpcDataTbl tournamentNpcDataTbl = Singleton<GameManager>.Instance.GetTournamentNpcDataTbl(targetTournamentIndex);
+					for(int i = 0; i < tournamentNpcDataTbl.getTournamentNpcData().Length; i++)
+					{
+						SetNpcTournamentData(i);
+					}
+				}
+			}
+			AddSyncConnectingCount(-1);
+		});
+	}
+
 	// NPC用トーナメントデータを作る。
 	public void SetNpcTournamentData(int npcNum)
 	{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ServerUpdate;
 
 	public class UseItemConfirmationWindow : MonoBehaviour 
 	{

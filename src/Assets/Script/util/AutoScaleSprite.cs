@@ -33,9 +33,9 @@ public class AutoScaleSprite : MonoBehaviour
 
 		for (Transform p = this.gameObject.transform.parent; p != null; p = p.gameObject.transform.parent)
 		{
-			AutoScaleSprite scale = p.gameObject.GetComponent<AutoScaleSprite>();
+			AutoScaleSprite parentScale = p.gameObject.GetComponent<AutoScaleSprite>();
 
-			if (scale != null)
+			if (parentScale != null)
 			{
 				//親があるなら抜ける
 				return;

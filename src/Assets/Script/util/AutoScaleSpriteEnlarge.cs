@@ -23,9 +23,9 @@ public class AutoScaleSpriteEnlarge : AutoScaleSprite
 
 		for (Transform p = this.gameObject.transform.parent; p != null; p = p.gameObject.transform.parent)
 		{
-			AutoScaleSpriteEnlarge scale = p.gameObject.GetComponent<AutoScaleSpriteEnlarge>();
+			AutoScaleSpriteEnlarge parentScale = p.gameObject.GetComponent<AutoScaleSpriteEnlarge>();
 
-			if (scale != null)
+			if (parentScale != null)
 			{
 				//親があるなら抜ける
 				return;

@@ -48,9 +48,9 @@ public class AutoScaleSpriteXY : MonoBehaviour
 
         for (Transform p = this.gameObject.transform.parent; p != null; p = p.gameObject.transform.parent)
         {
-            AutoScaleSpriteXY scale = p.gameObject.GetComponent<AutoScaleSpriteXY>();
+            AutoScaleSpriteXY parentScale = p.gameObject.GetComponent<AutoScaleSpriteXY>();
 
-            if (scale != null)
+            if (parentScale != null)
             {
                 //親があるなら抜ける
                 return;
@@ -147,9 +147,9 @@ public class AutoScaleSpriteXY : MonoBehaviour
 
         for (Transform p = this.gameObject.transform.parent; p != null; p = p.gameObject.transform.parent)
         {
-            tk2dSprite scale = p.gameObject.GetComponent<tk2dSprite>();
+            tk2dSprite parentScale = p.gameObject.GetComponent<tk2dSprite>();
 
-            if (scale != null)
+            if (parentScale != null)
             {
                 //親があるなら抜ける
                 return;

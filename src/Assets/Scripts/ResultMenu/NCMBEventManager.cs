@@ -116,6 +116,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
   public enum GET_NIFTY_STATE
   {
     NON,
+    GET_NOW,    //時間取得中 (GameGUIManager のデバッグ表示)
     SUCCESS_TIME,
     FAILURE_TIME,
     NOT_CONNECTED_NETWORK,
@@ -127,6 +128,10 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
     ReachableNetwork,
     ConnectError
   };
+  //別版の名前 (StartRestore: NCMBException=オフライン, OutOfService=メンテナンスのウィンドウ)
+  public enum NetworkState { NCMBException = (int)NetworkErrorNum.ReachableNetwork, OutOfService = (int)NetworkErrorNum.ConnectError };
+  //送信確認の種類 (mSendCheckFlag の添字, UpdateOneMoreSendCheck の順)
+  public enum SEND_CHECK_NUM { PROFILE, EVENT, TOURNAMENT, FISH_DATA };
   NetworkErrorNum isNetworkErrorNum;
 
   private GET_NIFTY_STATE mIsGetNiftyTimeState;     //日時取得状態
@@ -362,6 +367,34 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
     return true;
   }
 
+  /// <summary>
+  /// Niftyと通信できるか確認する (終了は IsSyncConnecting、結果は IsPreparedNetwork / IsNetworkErrorNum で見る)
+  /// </summary>
+  public void CheckConnectNifty()
+  {
+    if (!IsReachableNetwork())
+    {
+      isConnectError = true;
+      return;
+    }
+
+    //時間管理クラスに1件問い合わせる
+    NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>((Application.platform == RuntimePlatform.Android) ? TimeManager_ClassName_Google : TimeManager_ClassName_Amazon);
+    query.Limit = 1;
+
+    //同期通信中カウントを増やす.
+    AddSyncConnectingCount(1);
+
+    query.FindAsync((List<NCMBObject> objList, NCMBException e) =>
+    {
+      //サーバと通信できなかった時は通信エラー
+      isConnectError = (e != null);
+
+      //同期通信中カウントを減らす.
+      AddSyncConnectingCount(-1);
+    });
+  }
+
   void OnApplicationPause(bool pauseStatus)
   {
     if (pauseStatus)
@@ -461,7 +494,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
   /// 同期通信中カウントを増やす
   /// </summary>
   /// <param name="add">加算値 (負の整数ならカウントを減らす)</param>
-  private void AddSyncConnectingCount(int add)
+  private void AddSyncConnectingCount(int add = 1)
   {
     syncConnectingCount += add;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SwingLibrary;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 

@@ -15,7 +15,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		{
 			return;
 		}
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBObject.FetchAsync(delegate(NCMB.NCMBException e0)
 		{
 			if (e0 != null)
@@ -57,7 +57,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 				}
 				UnityEngine.Debug.Log("RankingData:" + num);
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -83,7 +83,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		nCMBQuery.OrderByDescending("RankingData");
 		nCMBQuery.WhereLessThan("RankingData", num2);
 		nCMBQuery.WhereGreaterThan("RankingData", eventIndexData);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.CountAsync(delegate(int count, NCMB.NCMBException e)
 		{
 			if (e != null)
@@ -94,7 +94,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			{
 				Singleton<GameManager>.Instance.EventMyRank = count + 1;
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -120,7 +120,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		nCMBQuery.OrderByDescending("RankingData");
 		nCMBQuery.WhereLessThan("RankingData", num3);
 		nCMBQuery.WhereGreaterThan("RankingData", eventIndexData);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.CountAsync(delegate(int count, NCMB.NCMBException e)
 		{
 			if (e != null)
@@ -131,7 +131,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			{
 				Singleton<GameManager>.Instance.EventMyOldRank = count + 1;
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -155,7 +155,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		nCMBQuery.OrderByDescending("RankingData");
 		nCMBQuery.WhereGreaterThan("RankingData", value);
 		nCMBQuery.WhereLessThan("RankingData", value2);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.FindAsync(delegate(System.Collections.Generic.List<NCMB.NCMBObject> objList, NCMB.NCMBException e0)
 		{
 			Singleton<GameManager>.Instance.EventRank = 0;
@@ -213,7 +213,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					}
 				}
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -228,7 +228,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		NCMB.NCMBQuery<NCMB.NCMBObject> nCMBQuery = new NCMB.NCMBQuery<NCMB.NCMBObject>("ProfileData");
 		nCMBQuery.Limit = 1;
 		nCMBQuery.WhereEqualTo("objectId", profileId);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.FindAsync(delegate(System.Collections.Generic.List<NCMB.NCMBObject> objList, NCMB.NCMBException e)
 		{
 			if (e != null)
@@ -243,7 +243,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			{
 				this.SetProfileData(false);
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -272,7 +272,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			NCMB.NCMBQuery<NCMB.NCMBObject> nCMBQuery = new NCMB.NCMBQuery<NCMB.NCMBObject>("ProfileData");
 			nCMBQuery.Limit = 1;
 			nCMBQuery.WhereEqualTo("objectId", profileId);
-			base.AddAsyncConnectingCount(1);
+			this.AddAsyncConnectingCount(1);
 			nCMBQuery.FindAsync(delegate(System.Collections.Generic.List<NCMB.NCMBObject> objList, NCMB.NCMBException e)
 			{
 				if (e != null)
@@ -289,7 +289,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 				{
 					this.SetProfileDataSub(false);
 				}
-				base.AddAsyncConnectingCount(-1);
+				this.AddAsyncConnectingCount(-1);
 			});
 		}
 	}
@@ -384,7 +384,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		int totalClear = Singleton<GameManager>.Instance.GetMissionTotalClear();
 		long value = (long)(totalPoint * Bass3Define.MissionRankingSortNum + totalClear);
 		nCMBObject["MissionRankingData"] = value;
-		base.AddAsyncConnectingCount(1);
+		this.AddAsyncConnectingCount(1);
 		nCMBObject.SaveAsync(delegate(NCMB.NCMBException e1)
 		{
 			if (e1 != null)
@@ -410,7 +410,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					Singleton<GameManager>.Instance.Save();
 				}
 			}
-			base.AddAsyncConnectingCount(-1);
+			this.AddAsyncConnectingCount(-1);
 		});
 	}
 
@@ -424,7 +424,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		NCMB.NCMBQuery<NCMB.NCMBObject> nCMBQuery = new NCMB.NCMBQuery<NCMB.NCMBObject>("ProfileData");
 		nCMBQuery.Limit = 1;
 		nCMBQuery.WhereEqualTo("objectId", profileId);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.FindAsync(delegate(System.Collections.Generic.List<NCMB.NCMBObject> objList, NCMB.NCMBException e0)
 		{
 			if (e0 != null)
@@ -553,7 +553,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					}
 				}
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -568,7 +568,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		nCMBQuery.Limit = 25;
 		nCMBQuery.OrderByDescending("MissionRankingData");
 		nCMBQuery.WhereGreaterThan("MissionRankingData", 0);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.FindAsync(delegate(System.Collections.Generic.List<NCMB.NCMBObject> objList, NCMB.NCMBException e0)
 		{
 			Singleton<GameManager>.Instance.RankingCount = 0;
@@ -716,7 +716,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					}
 				}
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -732,7 +732,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		nCMBQuery.OrderByDescending("MissionRankingData");
 		nCMBQuery.WhereGreaterThan("MissionRankingData", 0);
 		nCMBQuery.WhereGreaterThan("MissionRankingData", value);
-		base.AddSyncConnectingCount(1);
+		this.AddSyncConnectingCount(1);
 		nCMBQuery.CountAsync(delegate(int count, NCMB.NCMBException e)
 		{
 			if (e != null)
@@ -743,7 +743,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			{
 				Singleton<GameManager>.Instance.EventPlayerRank = count + 1;
 			}
-			base.AddSyncConnectingCount(-1);
+			this.AddSyncConnectingCount(-1);
 		});
 	}
 }

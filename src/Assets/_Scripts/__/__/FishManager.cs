@@ -36,6 +36,7 @@ public class FishManager : Singleton<FishManager>
 		SmallFish,
 		Num,
 		Any,
+		BigMouthBass = LargeMouthBass,	// 別版の名前 (LandingGUI)
 	}
 
 	//=============================================================================================

@@ -73,6 +73,7 @@ public class InGameGUIManager : Singleton<InGameGUIManager>
     {
         HookOff,
         TimeUp,
+        MovieCheck = HookOff,   // 別版の名前: フックオフ後のリワード動画 (GameManager.RewardSucces の "HookOffRetry")
     }
 
 

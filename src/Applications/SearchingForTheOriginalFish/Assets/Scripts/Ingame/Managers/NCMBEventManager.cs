@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using NCMB;
 using System;
-using Utage;
 
 public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 

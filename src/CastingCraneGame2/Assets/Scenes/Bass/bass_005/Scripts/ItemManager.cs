@@ -16,6 +16,9 @@ public class ItemManager : Singleton<ItemManager>
 		Item08 = 8,	// 強化型フック
 		Item09 = 9,	// トーナメントチケット
 		Num,
+		Appeal = Item00, POPING_BOOSTER = Item00,	// 別版の名前: アピールブースター (ItemIconSelect, PurchaseWindowGUI → AppealBoosterGUI)
+		BigFishSearcher = Item05, TargetScope = Item05, STICK_BOOSTER = Item05,	// 別版の名前: ビックフィッシュサーチャー (同上, BigFishSearcherTargetIndex)
+		SUPER_SCENT_SUPPLEMENT = Item09,	// 説明文がフリー60/それ以外30 のアイテム (UseItemWindowGUI: itemIndex == 9)
 	};
 
 	public const int ItemFlag00 = (1 << 0);
@@ -28,6 +31,10 @@ public class ItemManager : Singleton<ItemManager>
 	public const int ItemFlag07 = (1 << 7);
 	public const int ItemFlag08 = (1 << 8);
 	public const int ItemFlag09 = (1 << 9);
+	public static class Flag { public const int AppealBooster = ItemFlag00; public const int BigFishSearcher = ItemFlag05; }	// AppealBoosterGUI: FlagOn
+	public enum ItemType { Target = ItemFlag02, }	// ターゲットカメラ (CommonGUI: FlagCheck((int)ItemType.Target))
+	public static class PowerFlag { public const int HeadphoneTheTarget = ItemFlag02; public const int WideSonar = ItemFlag03; public const int FishDestroySpaceHolder = ItemFlag09; }	// FishManager: ターゲット表示/ワイドソナー/時間延長後のタイムアップでフックオフ
+	public static class EffectFlagNum { public const int DIRECT = 9; }	// 時間延長済み (FlagCheckNum(9): TimeUpAlphaAnime, FishingEndGUI)
 
 	private const float ItemEffectTime = 60.0f;	// 効果時間
 
@@ -368,6 +375,7 @@ public class ItemManager : Singleton<ItemManager>
 	{
 		return ( mItemFlags & itemFlag ) != 0;
 	}
+	public bool FlagCheck( Bass3Define.addStatusFlag itemFlag ) { return FlagCheck( (int)itemFlag ); }	// SonarIcon
 
 	public bool FlagCheckNum( int itemNum )
 	{

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// 投げたルアーを追うカメラ
+/// </summary>
+public class CastingMoveCamera : CameraBase
+{
+	[SerializeField]
+	private Transform	m_Lure;
+	[SerializeField]
+	private Transform	m_Player;
+	[SerializeField]
+	private float		m_Distance = 3.0f;
+	[SerializeField]
+	private float		m_Height = 1.0f;
+
+	void Start()
+	{
+		Singleton<StageCameraManager>.Instance.RegisterCastingMoveCamera(this);
+	}
+
+	void LateUpdate()
+	{
+		if (m_Lure == null || m_Player == null)
+		{
+			return;
+		}
+		// プレイヤー側の後ろから追う
+		Vector3 dir = m_Player.position - m_Lure.position;
+		dir.y = 0.0f;
+		dir.Normalize();
+		transform.position = m_Lure.position + dir * m_Distance + Vector3.up * m_Height;
+		transform.LookAt(m_Lure.position);
+	}
+}

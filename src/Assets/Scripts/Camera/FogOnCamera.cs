@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// このカメラで描く間だけフォグをかける
+/// </summary>
+public class FogOnCamera : MonoBehaviour
+{
+	[SerializeField]
+	private Color	m_FogColor = Color.gray;
+	[SerializeField]
+	private float	m_FogEndDistance = 10.0f;
+
+	private bool	mRevertFog;
+	private Color	mRevertFogColor;
+
+	void OnPreRender()
+	{
+		mRevertFog = RenderSettings.fog;
+		mRevertFogColor = RenderSettings.fogColor;
+		RenderSettings.fog = true;
+		RenderSettings.fogColor = m_FogColor;
+	}
+
+	void OnPostRender()
+	{
+		RenderSettings.fog = mRevertFog;
+		RenderSettings.fogColor = mRevertFogColor;
+	}
+
+	public void SetFogColor(Color color)
+	{
+		m_FogColor = color;
+	}
+
+	public void SetFogEndDistance(float distance)
+	{
+		m_FogEndDistance = distance;
+	}
+}
