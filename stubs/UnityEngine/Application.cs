@@ -13,6 +13,15 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		public static event LogCallback logMessageReceived;
+
+		internal static void RaiseLog(string text, LogType type)
+		{
+			if (logMessageReceived != null) logMessageReceived(text, "", type);
+		}
+
 		static string s_PersistentDataPath = Path.Combine(AppContext.BaseDirectory, "persistent");
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;

@@ -1,8 +1,13 @@
 // Stand-in for Unity's Resources: objects a host registered under a path, then files under the
-// game's Resources folder (copied beside the program), text as TextAsset; missing art is a blank placeholder.
+// game's Resources folder (copied beside the program): text as TextAsset, a ScriptableObject asset from
+// its serialized fields written as JSON (<path>.json); missing art is a blank placeholder.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -45,6 +50,17 @@ namespace UnityEngine
 		{
 			Object found;
 			if (s_Registered.TryGetValue(path, out found) && systemTypeInstance.IsInstanceOfType(found)) return found;
+			if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance) && !systemTypeInstance.IsAbstract)
+			{
+				string file = FindFile(path);
+				if (file == null) return null;
+				using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				{
+					Object asset = (Object)FromJson(doc.RootElement, systemTypeInstance);
+					asset.name = Path.GetFileName(path);
+					return asset;
+				}
+			}
 			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 			{
 				string file = FindFile(path);
@@ -73,6 +89,36 @@ namespace UnityEngine
 			foreach (string f in Directory.GetFiles(dir))
 				if (Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta")) return f;
 			return null;
+		}
+
+		// Fills an object's serialized fields (public or [SerializeField]) by name, as Unity's serializer would.
+		static object FromJson(JsonElement e, Type type)
+		{
+			if (e.ValueKind == JsonValueKind.Null) return null;
+			if (type == typeof(string)) return e.GetString();
+			if (type == typeof(bool)) return e.GetBoolean();
+			if (type.IsEnum) return Enum.ToObject(type, e.GetInt32());
+			if (type.IsPrimitive) return Convert.ChangeType(e.GetDouble(), type);
+			if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+			{
+				Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+				IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+				foreach (JsonElement x in e.EnumerateArray()) list.Add(FromJson(x, item));
+				if (!type.IsArray) return list;
+				Array array = Array.CreateInstance(item, list.Count);
+				list.CopyTo(array, 0);
+				return array;
+			}
+			bool hasCtor = type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+			object obj = hasCtor ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
+			for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					JsonElement v;
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && e.TryGetProperty(f.Name, out v))
+						f.SetValue(obj, FromJson(v, f.FieldType));
+				}
+			return obj;
 		}
 
 		// Art that is not here (textures, sprites, audio, materials): a blank placeholder of the asked type.

@@ -59,6 +59,16 @@ namespace UnityEngine
 			foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) { t.gameObject.m_IsAsset = true; s_Objects.Remove(t.gameObject); }
 		}
 
+		/// <summary>Activates a scene's inactive roots as a scene load does: all are active before the first Awake runs.</summary>
+		public static void ActivateScene(params GameObject[] roots)
+		{
+			List<GameObject> woken = new List<GameObject>();
+			foreach (GameObject go in roots)
+				if (!go.m_ActiveSelf) { go.m_ActiveSelf = true; woken.Add(go); }
+			foreach (GameObject go in woken)
+				if (go.activeInHierarchy) Activate(go);
+		}
+
 		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
 		public static void Frame()
 		{
