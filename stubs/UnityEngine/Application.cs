@@ -51,6 +51,16 @@ namespace UnityEngine
 
 		public static string temporaryCachePath { get { return persistentDataPath; } }
 
+		// StandInEngine.Reset: back to the defaults above.
+		internal static void ResetHostValues()
+		{
+			platform = RuntimePlatform.Android;
+			systemLanguage = SystemLanguage.Japanese;
+			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			openedURL = null;
+			quitRequested = false;
+		}
+
 		public static void OpenURL(string url)
 		{
 			openedURL = url;

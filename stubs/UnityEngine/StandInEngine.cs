@@ -30,6 +30,7 @@ namespace UnityEngine
 		static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
 		static readonly List<Action> s_Posted = new List<Action>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		static GameObject s_MouseTarget;
 
 		/// <summary>Seconds of game time one frame advances (before Time.timeScale).</summary>
 		public static float step = 1f / 30f;
@@ -69,7 +70,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy) Activate(go);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, mouse messages, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
 		public static void Frame()
 		{
 			Time.Advance(step);
@@ -85,6 +86,7 @@ namespace UnityEngine
 					if (r is IEnumerator) mb.StartCoroutine((IEnumerator)r);
 				}
 			Phase("FixedUpdate");
+			MouseEvents();
 			Phase("Update");
 			RunInvokes();
 			RunCoroutines(false);
@@ -122,7 +124,7 @@ namespace UnityEngine
 		/// <summary>Runs the action at the start of the next frame (service callbacks use it).</summary>
 		public static void Post(Action action) { s_Posted.Add(action); }
 
-		/// <summary>Destroys every object and clears time, input, invokes, PlayerPrefs' cache and registered resources.</summary>
+		/// <summary>Destroys every object and clears time, input, screen size, the host's Application values, invokes, PlayerPrefs' cache and registered resources.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in SceneObjects())
@@ -132,8 +134,11 @@ namespace UnityEngine
 			s_Invokes.Clear();
 			s_Destroys.Clear();
 			s_Posted.Clear();
+			s_MouseTarget = null;
 			Time.ResetTime();
 			Input.ResetInput();
+			Screen.SetResolution(960, 640, true);
+			Application.ResetHostValues();
 			PlayerPrefs.Reload();
 			Resources.Clear();
 			SceneManager.ResetScenes();
@@ -155,6 +160,38 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.m_Started && Alive(mb)) CallMessage(mb, message, null);
+		}
+
+		// OnMouseDown on the collider under the mouse (cameras by depth), then OnMouseDrag while held, OnMouseUp on release.
+		static void MouseEvents()
+		{
+			if (Input.GetMouseButtonDown(0))
+			{
+				s_MouseTarget = null;
+				List<Camera> cameras = new List<Camera>(Object.FindObjectsOfType<Camera>());
+				cameras.Sort((a, b) => b.depth.CompareTo(a.depth));
+				RaycastHit hit;
+				foreach (Camera camera in cameras)
+					if (camera.enabled && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity))
+					{
+						s_MouseTarget = hit.collider.gameObject;
+						break;
+					}
+				MouseMessage("OnMouseDown");
+			}
+			else if (Input.GetMouseButton(0)) MouseMessage("OnMouseDrag");
+			else if (Input.GetMouseButtonUp(0))
+			{
+				MouseMessage("OnMouseUp");
+				s_MouseTarget = null;
+			}
+		}
+
+		static void MouseMessage(string message)
+		{
+			if (s_MouseTarget == null || !s_MouseTarget.activeInHierarchy) return;
+			foreach (Component c in s_MouseTarget.m_Components.ToArray())
+				if (c is MonoBehaviour && Alive((MonoBehaviour)c)) CallMessage((MonoBehaviour)c, message, null);
 		}
 
 		// --- messages ---
