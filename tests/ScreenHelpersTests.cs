@@ -1,11 +1,24 @@
 // Issue 13 jobs: screen fade and scene change, effects.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ScreenHelpersTests : SceneTest
 {
+	// The resident objects GameManager needs when it wakes: the GUI camera and the sound manager.
+	static GameObject[] GameManagers()
+	{
+		GameObject camera = Object("GUICamera");
+		Add<Camera>(camera);
+		GameObject sound = Object("SoundManager");
+		Add<SoundManager>(sound);
+		GameObject game = Object("GameManager");
+		Add<GameManager>(game);
+		return new[] { camera, sound, game };
+	}
+
 	static void ReturningPlayerAtTheMainMenu()
 	{
 		TitleGameGUI title = Program.Start();
@@ -95,13 +108,7 @@ public class ScreenHelpersTests : SceneTest
 	[Fact]
 	public void SharingHandsOverTheTextAndTheScreenshot()
 	{
-		GameObject camera = Object("GUICamera");
-		Add<Camera>(camera);
-		GameObject sound = Object("SoundManager");
-		Add<SoundManager>(sound);
-		GameObject game = Object("GameManager");
-		Add<GameManager>(game);
-		StandInEngine.ActivateScene(camera, sound, game);
+		StandInEngine.ActivateScene(GameManagers());
 		SocialConnector.calls.Clear();
 
 		Singleton<GameManager>.Instance.ShareAction();
@@ -214,12 +221,7 @@ public class ScreenHelpersTests : SceneTest
 	[Fact]
 	public void AHeldButtonRepeatsItsMessageAndAFixedButtonUsesTheGUICamera()
 	{
-		GameObject camera = Object("GUICamera");
-		Camera guiCamera = Add<Camera>(camera);
-		GameObject sound = Object("SoundManager");
-		Add<SoundManager>(sound);
-		GameObject game = Object("GameManager");
-		Add<GameManager>(game);
+		GameObject[] managers = GameManagers();
 		GameObject target = Object("Boat");
 		Receiver receiver = Add<Receiver>(target);
 		GameObject arrow = Object("RightArrow");
@@ -228,7 +230,7 @@ public class ScreenHelpersTests : SceneTest
 		Add<ButtonDown>(arrow, new { targetObj = target, sendMessage = "Repeat" });
 		tk2dButton fixedButton = Add<tk2dButton>(arrow);
 		Add<ButtonFix>(arrow);
-		StandInEngine.ActivateScene(camera, sound, game, target, arrow);
+		StandInEngine.ActivateScene(managers.Concat(new[] { target, arrow }).ToArray());
 
 		Input.mousePosition = new Vector3(900f, 600f, 0f);  // beside the arrow
 		Input.SetMouseButton(0, true);
@@ -236,7 +238,7 @@ public class ScreenHelpersTests : SceneTest
 		Input.SetMouseButton(0, false);
 		StandInEngine.Frame();
 		Assert.Equal(0, receiver.count);
-		Assert.Same(guiCamera, fixedButton.viewCamera);
+		Assert.Same(managers[0].GetComponent<Camera>(), fixedButton.viewCamera);
 
 		Input.mousePosition = new Vector3(480f, 320f, 0f);  // on it
 		Input.SetMouseButton(0, true);
@@ -258,12 +260,6 @@ public class ScreenHelpersTests : SceneTest
 	[Fact]
 	public void BannersRotateAndAPressOpensThePageInThePlayersLanguage()
 	{
-		GameObject camera = Object("GUICamera");
-		Add<Camera>(camera);
-		GameObject sound = Object("SoundManager");
-		Add<SoundManager>(sound);
-		GameObject game = Object("GameManager");
-		Add<GameManager>(game);
 		GameObject menu = Object("MainMenuGUI");
 		tk2dSprite banner = Add<tk2dSprite>(Object("Banner", menu));
 		string[] names = { "fly2", "bass", "bass3", "gp" };
@@ -276,7 +272,7 @@ public class ScreenHelpersTests : SceneTest
 		MoreGameView moreGames = Add<MoreGameView>(more, new { targetURL = "http://www.raldatia.jp/apps/" });
 		GameObject newGame = Object("NewGame");
 		Add<URLOpenGUI>(newGame, new { m_URLName = "BassFishing3DII", m_NameTable = new[] { Page("bass3") } });
-		StandInEngine.ActivateScene(camera, sound, game, menu, more, newGame);
+		StandInEngine.ActivateScene(GameManagers().Concat(new[] { menu, more, newGame }).ToArray());
 
 		for (int i = 0; i < names.Length; i++)
 		{
