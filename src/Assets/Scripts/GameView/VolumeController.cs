@@ -108,6 +108,7 @@ public class VolumeController : MonoBehaviour
 
 		// カーソル
 		cursorSprite.transform.localPosition = new Vector3(MinPosX + n * value, p.y, p.z);
+		SetTargetVolume(value);
 
 	}
 
