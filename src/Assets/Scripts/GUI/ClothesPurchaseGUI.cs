@@ -23,6 +23,12 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	[SerializeField] private Texture[]					m_UseTexture;
 	[SerializeField] private Texture[]					m_UsingTexture;
 
+	// 開いた時に装備中・所持中の表示にする (FacePurchaseGUI と同じ)
+	void OnEnable()
+	{
+		ClotherPurchaseGUIUpdate();
+	}
+
 	/// <summary>
 	/// 服ボタンの表示を更新する
 	/// </summary>
