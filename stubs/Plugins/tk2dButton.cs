@@ -18,11 +18,12 @@ public class tk2dButton : MonoBehaviour
 	public void ResetCamera() { viewCamera = null; }
 
 	// Host side: a tap, in 2D Toolkit's order. Down, then auto-fire for the frame the button is held;
-	// on release the message to targetObject, then Up, then Pressed. An inactive or disabled button
-	// takes no tap, and one deactivated while held is not released (its coroutine stops in 2D Toolkit).
+	// on release the message to targetObject, then Up, then Pressed. An inactive or disabled button,
+	// or one whose collider is off, takes no tap, and one deactivated while held is not released (its coroutine stops in 2D Toolkit).
 	public void Press()
 	{
-		if (!isActiveAndEnabled) return;
+		Collider hit = GetComponent<Collider>();
+		if (!isActiveAndEnabled || (hit != null && !hit.enabled)) return;
 		if (ButtonDownEvent != null) ButtonDownEvent(this);
 		if (ButtonAutoFireEvent != null) ButtonAutoFireEvent(this);
 		if (!isActiveAndEnabled) return;
