@@ -83,6 +83,7 @@ namespace UnityEngine
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
+			FillSerializable(c, 0);
 			m_Components.Add(c);
 			if (activeInHierarchy) StandInEngine.Awaken(c);
 			return c;

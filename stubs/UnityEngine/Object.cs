@@ -178,6 +178,45 @@ namespace UnityEngine
 				if (IsSerialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
 		}
 
+		// As Unity's serializer leaves them: a serialized field of a [Serializable] class is never null,
+		// nor an element of a serialized array or list of them.
+		internal static void FillSerializable(object target, int depth)
+		{
+			if (depth > 7) return;
+			foreach (FieldInfo f in AllFields(target.GetType(), typeof(object)))
+			{
+				if (!IsSerialized(f)) continue;
+				Type type = f.FieldType;
+				object value = f.GetValue(target);
+				if (IsSerializableClass(type))
+				{
+					if (value == null) { value = NewSerializable(type); f.SetValue(target, value); }
+					if (value != null) FillSerializable(value, depth + 1);
+				}
+				else if (value is Array && IsSerializableClass(type.GetElementType()))
+				{
+					Array array = (Array)value;
+					for (int i = 0; i < array.Length; i++)
+					{
+						if (array.GetValue(i) == null) array.SetValue(NewSerializable(type.GetElementType()), i);
+						if (array.GetValue(i) != null) FillSerializable(array.GetValue(i), depth + 1);
+					}
+				}
+			}
+		}
+
+		static bool IsSerializableClass(Type type)
+		{
+			return type != null && type.IsClass && type.IsSerializable && !type.IsArray && type != typeof(string)
+				&& !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType;
+		}
+
+		static object NewSerializable(Type type)
+		{
+			return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : null;
+		}
+
 		static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
 		{
 			if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
