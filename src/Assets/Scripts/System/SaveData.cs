@@ -1008,9 +1008,9 @@ public class SaveData
 			}
 			mEventIndexData[eventType] = data;
 		}
-		/// <summary>前回までの開催回の記録 (今回の開催回で記録済みなら、その前の記録)</summary>
+		/// <summary>前回(1週前)のイベントの開催回までの記録 (それより後の開催回で記録済みなら、その前の記録)</summary>
 		public double getEventIndexOldData(int eventType) {
-			if (mEventIndexData[eventType] != 0 && Math.Floor(mEventIndexData[eventType] / EventPeriodSort) >= NowEventPeriod()) {
+			if (mEventIndexData[eventType] != 0 && Math.Floor(mEventIndexData[eventType] / EventPeriodSort) > Math.Max(EventCourseDay() - Bass3Define.EventHoldingPeriod, 0) / Bass3Define.EventsMaxNumDays) {
 				return mEventIndexOldData[eventType];
 			}
 			return mEventIndexData[eventType];
@@ -1029,9 +1029,9 @@ public class SaveData
 			}
 			mEventRewardFlag[eventType] = rewardFlag;
 		}
-		/// <summary>前回までの開催回の報酬フラグ (今回の開催回のフラグなら、その前のフラグ)</summary>
+		/// <summary>前回(1週前)のイベントの開催回までの報酬フラグ (それより後の開催回のフラグなら、その前のフラグ)</summary>
 		public int getOldEventRewardFlag(int eventType) {
-			if (mEventRewardFlag[eventType] != 0 && mEventRewardFlag[eventType] / 10 >= NowEventPeriod()) {
+			if (mEventRewardFlag[eventType] != 0 && mEventRewardFlag[eventType] / 10 > Math.Max(EventCourseDay() - Bass3Define.EventHoldingPeriod, 0) / Bass3Define.EventsMaxNumDays) {
 				return mOldEventRewardFlag[eventType];
 			}
 			return mEventRewardFlag[eventType];

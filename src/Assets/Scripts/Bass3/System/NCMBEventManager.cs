@@ -326,8 +326,8 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		{
 			nCMBObject["Device"] = "その他";
 		}
-		nCMBObject["FishDataLMB"] = (long)(Singleton<GameManager>.Instance.monsterSizeFishing(0) * 10000000 + Singleton<GameManager>.Instance.getMaxWeight(0) * 100f);
-		nCMBObject["FishDataSMB"] = (long)(Singleton<GameManager>.Instance.monsterSizeFishing(1) * 10000000 + Singleton<GameManager>.Instance.getMaxWeight(1) * 100f);
+		nCMBObject["FishDataLMB"] = Singleton<GameManager>.Instance.monsterSizeFishing(0) * 10000000L + (long)(Singleton<GameManager>.Instance.getMaxWeight(0) * 100f);
+		nCMBObject["FishDataSMB"] = Singleton<GameManager>.Instance.monsterSizeFishing(1) * 10000000L + (long)(Singleton<GameManager>.Instance.getMaxWeight(1) * 100f);
 		nCMBObject["MissionClearStarNum"] = Singleton<GameManager>.Instance.getMissionClearNum() * 1000 + Singleton<GameManager>.Instance.getSumStarNum();
 		int[] array = new int[10];
 		for (int i = 0; i < 10; i++)
@@ -727,7 +727,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			this.isConnectError = true;
 			return;
 		}
-		int value = Singleton<GameManager>.Instance.getMissionClearNum() * 1000 + Singleton<GameManager>.Instance.getSumStarNum();
+		long value = (long)(Singleton<GameManager>.Instance.GetMissionTotalPoint() * Bass3Define.MissionRankingSortNum + Singleton<GameManager>.Instance.GetMissionTotalClear());	// MissionRankingData の形 (SetProfileDataSub)
 		NCMB.NCMBQuery<NCMB.NCMBObject> nCMBQuery = new NCMB.NCMBQuery<NCMB.NCMBObject>("ProfileData");
 		nCMBQuery.OrderByDescending("MissionRankingData");
 		nCMBQuery.WhereGreaterThan("MissionRankingData", 0);

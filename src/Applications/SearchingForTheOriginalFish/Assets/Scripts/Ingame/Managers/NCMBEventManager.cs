@@ -123,7 +123,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
       isConnectError = true;
       return;
     }
-    float DB = Singleton<GameManager>.Instance.monsterSizeFishing (0) * FISHDATASOAT + Singleton<GameManager>.Instance.getMaxWeight (0) * 100;
+    long DB = Singleton<GameManager>.Instance.monsterSizeFishing (0) * (long)FISHDATASOAT + (long)(Singleton<GameManager>.Instance.getMaxWeight (0) * 100);
     NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
     query.OrderByDescending("FishDataLMB");
     query.WhereGreaterThan("FishDataLMB",DB);
@@ -254,7 +254,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
       isConnectError = true;
       return;
     }
-    float DB = Singleton<GameManager>.Instance.monsterSizeFishing (1) * FISHDATASOAT + Singleton<GameManager>.Instance.getMaxWeight (1) * 100;
+    long DB = Singleton<GameManager>.Instance.monsterSizeFishing (1) * (long)FISHDATASOAT + (long)(Singleton<GameManager>.Instance.getMaxWeight (1) * 100);
     NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
     query.OrderByDescending("FishDataSMB");
     query.WhereGreaterThan("FishDataSMB",DB);
