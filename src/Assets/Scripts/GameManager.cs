@@ -3774,7 +3774,7 @@ public class GameManager : Singleton<GameManager>
 		SouthWetland = 4,
 		RedRiver = 5,
 		Num = 6,
-		TinyLay = ThunderLake, FattyLay = CircleLake, NUM = Num,	// 別版の名前: ステージ選択の0/1番目 (StageSelctGUI, StageSelectIcon), コース数
+		TinyLay = CircleLake, FattyLay = ThunderLake, NUM = Num,	// 別版の名前: ステージ選択の表示順0/1番目 (サークルが先: MissionStageSelectGUI, CourseReleaseGUI.Open), コース数
 	}
 	public enum DebugLanguageType {
 		Japanese = 0,
