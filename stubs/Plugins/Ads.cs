@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class AdMobInterstitialManager
 {
-	static AdMobInterstitialManager s_Instance;
+	internal static AdMobInterstitialManager s_Instance;
 	public static AdMobInterstitialManager Instance { get { return s_Instance ?? (s_Instance = new AdMobInterstitialManager()); } }
 
 	public readonly List<string> calls = new List<string>();
@@ -26,7 +26,7 @@ public class AdMobInterstitialManager
 
 public class AdmobRectangleManager
 {
-	static AdmobRectangleManager s_Instance;
+	internal static AdmobRectangleManager s_Instance;
 	public static AdmobRectangleManager Instance { get { return s_Instance ?? (s_Instance = new AdmobRectangleManager()); } }
 
 	public readonly List<string> calls = new List<string>();
@@ -41,7 +41,7 @@ public class AdmobRectangleManager
 
 public class AdmobRewardManager
 {
-	static AdmobRewardManager s_Instance;
+	internal static AdmobRewardManager s_Instance;
 	public static AdmobRewardManager Instance { get { return s_Instance ?? (s_Instance = new AdmobRewardManager()); } }
 
 	public readonly List<string> calls = new List<string>();
@@ -66,7 +66,7 @@ public class AdmobRewardManager
 
 public class OnesCompanyRectangle
 {
-	static OnesCompanyRectangle s_Instance;
+	internal static OnesCompanyRectangle s_Instance;
 	public static OnesCompanyRectangle Instance { get { return s_Instance ?? (s_Instance = new OnesCompanyRectangle()); } }
 
 	public readonly List<string> calls = new List<string>();
@@ -86,7 +86,7 @@ public class OnesCompanyRectangle
 
 public class TormeToRectangle
 {
-	static TormeToRectangle s_Instance;
+	internal static TormeToRectangle s_Instance;
 	public static TormeToRectangle Instance { get { return s_Instance ?? (s_Instance = new TormeToRectangle()); } }
 
 	public readonly List<string> calls = new List<string>();
@@ -106,4 +106,17 @@ public class TormeToRectangle
 
 public class UnityAdsExample : MonoBehaviour
 {
+}
+
+// Host side (tests): forgets every ad manager, so the next Instance starts with nothing loaded or shown.
+public static class AdsStandIn
+{
+	public static void Reset()
+	{
+		AdMobInterstitialManager.s_Instance = null;
+		AdmobRectangleManager.s_Instance = null;
+		AdmobRewardManager.s_Instance = null;
+		OnesCompanyRectangle.s_Instance = null;
+		TormeToRectangle.s_Instance = null;
+	}
 }
