@@ -64,13 +64,22 @@ namespace UnityEngine
 		}
 	}
 
-	// No Java here: calls do nothing and return default values.
+	// No Java here: calls do nothing and return default values, but for the game's own language plug-in,
+	// which answers the device language (1 English, 2 Japanese, as GameManager.CheckLanguage reads it).
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
+		readonly string m_ClassName;
+
+		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
 
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+
+		public T Call<T>(string methodName, params object[] args)
+		{
+			if (m_ClassName == "jp.raldatia.language.CheckLanguage" && methodName == "GetLanguage" && typeof(T) == typeof(int))
+				return (T)(object)(Application.systemLanguage == SystemLanguage.Japanese ? 2 : 1);
+			return default(T);
+		}
 		public T Get<T>(string fieldName) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { }

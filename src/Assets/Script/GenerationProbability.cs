@@ -171,6 +171,7 @@ public class GenerationProbability : MonoBehaviour
 				SetNonTargetFish(flagFish);
 			}
 		}
+		Singleton<GameManager>.Instance.LoadFishPlacementEnd = true;	// 配置完了 (InGameGUIManager が待つ)
 	}
 
 	void ActiveFishPoint()
