@@ -3020,6 +3020,8 @@ public class InGameGUIManager : Singleton<InGameGUIManager>
         Singleton<StageFlow>.Instance.IsTimeTimer = true;
         mCameraController.SetActive(true);
         Singleton<StageCameraManager>.Instance.InitMoveTime();
+        Singleton<StageCameraManager>.Instance.RewardsUnderwaterFightCamera.ResetRetryCamera();
+        Singleton<StageCameraManager>.Instance.SetRewardsUnderwaterFightCameraMode(UnderwaterFightCamera.Phase.FightMove);   // 再開したファイトを映す (HookOffMove のままだと再びポーズする)
 
         mHookOffReward.SetActive(false);
         mFightGUI.SetActive(true);
