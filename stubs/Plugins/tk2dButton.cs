@@ -22,10 +22,22 @@ public class tk2dButton : MonoBehaviour
 	// or one whose collider is off, takes no tap, and one deactivated while held is not released (its coroutine stops in 2D Toolkit).
 	public void Press()
 	{
+		if (Hold()) Release();
+	}
+
+	// Host side: the finger goes down and stays (Down, auto-fire); false if the button takes no tap.
+	public bool Hold()
+	{
 		Collider hit = GetComponent<Collider>();
-		if (!isActiveAndEnabled || (hit != null && !hit.enabled)) return;
+		if (!isActiveAndEnabled || (hit != null && !hit.enabled)) return false;
 		if (ButtonDownEvent != null) ButtonDownEvent(this);
 		if (ButtonAutoFireEvent != null) ButtonAutoFireEvent(this);
+		return true;
+	}
+
+	// Host side: the finger held on the button is lifted (the message, Up, Pressed).
+	public void Release()
+	{
 		if (!isActiveAndEnabled) return;
 		if (targetObject) targetObject.SendMessage(messageName);
 		if (ButtonUpEvent != null) ButtonUpEvent(this);
