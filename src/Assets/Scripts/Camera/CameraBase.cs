@@ -45,6 +45,18 @@ public class CameraBase : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// target を from 側へ distance 離れ、height 上から映す (ルアーや魚を追うカメラ)
+	/// </summary>
+	protected void LookFromSide(Vector3 target, Vector3 from, float distance, float height)
+	{
+		Vector3 dir = from - target;
+		dir.y = 0.0f;
+		dir.Normalize();
+		transform.position = target + dir * distance + Vector3.up * height;
+		transform.LookAt(target);
+	}
+
 	public bool IsUnderWaterCamera
 	{
 		get { return m_IsUnderWaterCamera; }

@@ -26,10 +26,6 @@ public class FishHitCamera : CameraBase
 			return;
 		}
 		// ルアーからプレイヤー側に寄せる
-		Vector3 dir = m_Player.position - m_Lure.position;
-		dir.y = 0.0f;
-		dir.Normalize();
-		transform.position = m_Lure.position + dir * m_Distance + Vector3.up * m_Height;
-		transform.LookAt(m_Lure.position);
+		LookFromSide(m_Lure.position, m_Player.position, m_Distance, m_Height);
 	}
 }

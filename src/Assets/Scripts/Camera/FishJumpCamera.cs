@@ -25,10 +25,6 @@ public class FishJumpCamera : CameraBase
 			return;
 		}
 		// 魚のプレイヤー側から映す
-		Vector3 dir = m_Player.position - fish.transform.position;
-		dir.y = 0.0f;
-		dir.Normalize();
-		transform.position = fish.transform.position + dir * m_Distance + Vector3.up * m_Height;
-		transform.LookAt(fish.transform.position);
+		LookFromSide(fish.transform.position, m_Player.position, m_Distance, m_Height);
 	}
 }
