@@ -197,6 +197,10 @@ public class ScreenHelpersTests : SceneTest
 		Add<AutoScaleSpriteXY>(banner.gameObject);
 		tk2dSprite frame = Sprite("Frame", gui, new Vector3(5f, 5f, 0f));
 		Add<AutoScaleSpriteEnlarge>(frame.gameObject);
+		GameObject caption = Object("Caption", gui);
+		caption.AddComponent<RectTransform>();
+		caption.transform.localPosition = new Vector3(100f, 50f, 0f);
+		Add<AutoScaleUnityGUI>(caption, new { mStringPosYFlag = false });  // left-anchored, 100 wide, the smaller scale
 		StandInEngine.ActivateScene(camera, app, gui);
 		iconScale.Scaling();
 
@@ -209,6 +213,8 @@ public class ScreenHelpersTests : SceneTest
 		Assert.Equal(new Vector3(2f, 1.5f, 1f), banner.scale);
 		Assert.Equal(new Vector3(4f, 3f, 0f), bannerText.transform.localPosition);
 		Assert.Equal(new Vector3(2f, 1.5f, 1f), frame.scale);
+		Assert.Equal(new Vector3(175f, 75f, 0f), caption.transform.localPosition);
+		Assert.Equal(new Vector3(1.5f, 1.5f, 1.125f), caption.transform.localScale);
 	}
 
 	// Stands for whatever object a scene's button sends its message to.
