@@ -20,37 +20,37 @@ public class CourseMissionEventTests : SceneTest
 	static void NoExceptions() { Assert.True(sExceptions.Count == 0, string.Join("\n", sExceptions)); }
 
 	// The Title scene's resident managers, as the start program creates them.
-	static GameManager Game()
+	internal static GameManager Game()
 	{
 		Program.Start();
 		sExceptions.Clear();
 		return Singleton<GameManager>.Instance;
 	}
 
-	static GameObject Child(string name, GameObject parent, bool active = true)
+	internal static GameObject Child(string name, GameObject parent, bool active = true)
 	{
 		GameObject go = Object(name, parent);
 		go.SetActive(active);
 		return go;
 	}
 
-	static tk2dButton Button(GameObject go, GameObject target, string message)
+	internal static tk2dButton Button(GameObject go, GameObject target, string message)
 	{
 		return Add<tk2dButton>(go, new { targetObject = target, messageName = message });
 	}
 
-	static tk2dSprite Sprite(string name, GameObject parent) { return Add<tk2dSprite>(Child(name, parent)); }
+	internal static tk2dSprite Sprite(string name, GameObject parent) { return Add<tk2dSprite>(Child(name, parent)); }
 
-	static Text Label(string name, GameObject parent) { return Add<Text>(Child(name, parent)); }
+	internal static Text Label(string name, GameObject parent) { return Add<Text>(Child(name, parent)); }
 
-	static AutoTextSetter Setter(string name, GameObject parent)
+	internal static AutoTextSetter Setter(string name, GameObject parent)
 	{
 		Text text = Label(name, parent);
 		return Add<AutoTextSetter>(text.gameObject, new { m_Text = text });
 	}
 
 	// Every scene has its own debug manager and GUI camera.
-	static GameObject[] SceneBasics()
+	internal static GameObject[] SceneBasics()
 	{
 		GameObject camera = Object("GUICamera");
 		Add<Camera>(camera);
@@ -62,7 +62,7 @@ public class CourseMissionEventTests : SceneTest
 
 	// The Demo scene: the stage, three boats (the player's angler dressed from the face models), the
 	// demo animation with its key frame events, the skip menu.
-	static void BuildDemo()
+	internal static void BuildDemo()
 	{
 		GameObject stage = Object("StageParent");
 		GameObject[] courses = new GameObject[Bass3Define.CourseNum];
@@ -108,12 +108,12 @@ public class CourseMissionEventTests : SceneTest
 		StandInEngine.ActivateScene(basics[0], basics[1], stage, npcs, demo, manager, menu);
 	}
 
-	static void OnSceneLoaded(string name, System.Action build)
+	internal static void OnSceneLoaded(string name, System.Action build)
 	{
 		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == name) build(); };
 	}
 
-	static bool LoadedScene(string name)
+	internal static bool LoadedScene(string name)
 	{
 		return StandInEngine.RunUntil(() => SceneManager.GetActiveScene().name == name, 600);
 	}
@@ -219,7 +219,7 @@ public class CourseMissionEventTests : SceneTest
 
 	// ---- Free fishing conditions ----
 	// The GameManager's mission tables (one a course), as its object in the Title scene holds them.
-	static void MissionTables(GameManager game, params MissionInfoTbl.MissionInfo[] rows)
+	internal static void MissionTables(GameManager game, params MissionInfoTbl.MissionInfo[] rows)
 	{
 		MissionInfoTbl[] tables = new MissionInfoTbl[Bass3Define.CourseNum];
 		for (int i = 0; i < tables.Length; i++)
@@ -227,7 +227,7 @@ public class CourseMissionEventTests : SceneTest
 		Set(game, "m_MissionInfo", tables);
 	}
 
-	static string TextOf(Component c) { return c.GetComponent<Text>().text; }
+	internal static string TextOf(Component c) { return c.GetComponent<Text>().text; }
 
 	[Fact]
 	public void TheArrowsSetTheFreeFishingConditionsAndGoLoadsTheDemo()
@@ -285,7 +285,7 @@ public class CourseMissionEventTests : SceneTest
 	// ---- Missions ----
 	// Twenty missions a course: mission i from (6 + i):00, its season, weather... by i; mission 2 fishes
 	// with middle-depth lures only, mission 3 with 30 casts; first clear pays 100 coins a mission number.
-	static MissionInfoTbl.MissionInfo[] Missions()
+	internal static MissionInfoTbl.MissionInfo[] Missions()
 	{
 		MissionInfoTbl.MissionInfo[] rows = new MissionInfoTbl.MissionInfo[Bass3Define.MissionMaxNum];
 		for (int i = 0; i < rows.Length; i++)
@@ -297,7 +297,7 @@ public class CourseMissionEventTests : SceneTest
 	}
 
 	// The main menu, loaded as a returning player gets to it.
-	static GameManager MainMenu(params MissionInfoTbl.MissionInfo[] missions)
+	internal static GameManager MainMenu(params MissionInfoTbl.MissionInfo[] missions)
 	{
 		GameManager game = Game();
 		MissionTables(game, missions);
@@ -310,7 +310,7 @@ public class CourseMissionEventTests : SceneTest
 	// The mission select of the main menu's GUI: the course list (one StageSelectIcon a course in display
 	// order), the mission window, Circle Lake's wheel of twenty mission icons, the settings with the
 	// go-fishing button, and the player's boat and angler.
-	static MissionGUI MissionSelect(out GameObject courseList, out RotationGUI wheel, out GameObject settings)
+	internal static MissionGUI MissionSelect(out GameObject courseList, out RotationGUI wheel, out GameObject settings)
 	{
 		GameObject menu = Singleton<GameGUIManager>.Instance.gameObject;
 		GameObject list = courseList = Child("MissionStageSelectGUI", menu, false);
@@ -543,7 +543,7 @@ public class CourseMissionEventTests : SceneTest
 	}
 
 	// The game scene's anglers (the player, the course's NPC table and catches), its clock and its fish.
-	static void Anglers()
+	internal static void Anglers()
 	{
 		GameObject tables = Object("NPCInfoTblManager");
 		NPCInfoTbl table = Add<NPCInfoTbl>(tables, new { m_NPCInfo = new[] {
@@ -572,7 +572,7 @@ public class CourseMissionEventTests : SceneTest
 	}
 
 	// The VS table: a row an angler with name, face, clothes, the numbers and the result mark.
-	static BattleMissionLogGUI BattleLog()
+	internal static BattleMissionLogGUI BattleLog()
 	{
 		GameObject root = Object("BattleMissionLogGUI");
 		GameObject[] rows = new GameObject[3], results = new GameObject[3];
@@ -598,7 +598,7 @@ public class CourseMissionEventTests : SceneTest
 	}
 
 	// The mission-clear show: the "clear" sign scaling in, three stars turning one after another, the first-clear bonus, OK.
-	static MissionClearAnime MissionClear(BattleMissionLogGUI log)
+	internal static MissionClearAnime MissionClear(BattleMissionLogGUI log)
 	{
 		GameObject root = Object("MissionClearAnime");
 		GameObject filter = Child("Filter", root, false);
@@ -845,7 +845,7 @@ public class CourseMissionEventTests : SceneTest
 
 	// ---- Tournament ----
 	// The server's time row: the event started the given number of days ago (the game counts in Japan time).
-	static void ServerDay(int day)
+	internal static void ServerDay(int day)
 	{
 		NCMB.NCMBObject time = new NCMB.NCMBObject("TimeManager_Google");
 		time["version"] = 0; time["forcedVersion"] = 0; time["eventState"] = 0; time["purchaseEndFlag"] = false; time["coinPresent"] = 0;
@@ -856,7 +856,7 @@ public class CourseMissionEventTests : SceneTest
 	}
 
 	// A player's row in a tournament's ranking: sort = week * FishNumIndexSort + weight * 100.
-	static void Ranker(int tournament, string name, int week, float grams, int face)
+	internal static void Ranker(int tournament, string name, int week, float grams, int face)
 	{
 		NCMB.NCMBObject row = new NCMB.NCMBObject("TournamentData" + tournament);
 		row["PlayerName"] = name; row["avatarFace"] = face; row["avatarBody"] = face + 1;
@@ -867,7 +867,7 @@ public class CourseMissionEventTests : SceneTest
 
 	// The tournament window of the main menu, the list of past tournaments, the reward window and the
 	// window that asks to take a waiting reward.
-	static TournamentGUI Tournament(GameManager game, out TournamentPastIndexGUI past, out TournamentInformationWindowGUI ask, out GameObject reward)
+	internal static TournamentGUI Tournament(GameManager game, out TournamentPastIndexGUI past, out TournamentInformationWindowGUI ask, out GameObject reward)
 	{
 		GameObject menu = Singleton<GameGUIManager>.Instance.gameObject;
 		Set(Singleton<GameGUIManager>.Instance, "mDirectionGUI", Add<DirectionGUI>(Child("DirectionGUI", menu, false)));
