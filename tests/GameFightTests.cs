@@ -8,14 +8,14 @@ public class GameFightTests : SceneTest
 {
 	// --- the Game scene's part ---
 
-	static GameObject Child(string name, GameObject parent, bool active = true)
+	internal static GameObject Child(string name, GameObject parent, bool active = true)
 	{
 		GameObject go = Object(name, parent);
 		go.SetActive(active);
 		return go;
 	}
 
-	static tk2dSprite Sprite(string name, GameObject parent, bool active = true) { return Add<tk2dSprite>(Child(name, parent, active)); }
+	internal static tk2dSprite Sprite(string name, GameObject parent, bool active = true) { return Add<tk2dSprite>(Child(name, parent, active)); }
 
 	// A banner as MessageGUI and RodButtonGUI show it: sprite, scale and alpha bouncing.
 	static GameObject Banner(string name, GameObject parent, bool active = false)
@@ -26,7 +26,7 @@ public class GameFightTests : SceneTest
 		return sprite.gameObject;
 	}
 
-	static tk2dButton Button(string name, GameObject parent, GameObject target = null, string message = "")
+	internal static tk2dButton Button(string name, GameObject parent, GameObject target = null, string message = "")
 	{
 		GameObject go = Child(name, parent);
 		Add<tk2dSprite>(go);
@@ -775,7 +775,7 @@ public class GameFightTests : SceneTest
 
 	// --- stage pieces ---
 
-	static GameObject StageManagers()
+	internal static GameObject StageManagers()
 	{
 		GameObject system = Object("System");
 		Add<DebugManager>(system, new { debugParams = ScriptableObject.CreateInstance<DebugParams>() });

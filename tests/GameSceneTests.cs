@@ -77,7 +77,7 @@ public class GameSceneTests : SceneTest
 		return shown;
 	}
 
-	static LureInfoTbl LureTable(GameObject parent)
+	internal static LureInfoTbl LureTable(GameObject parent)
 	{
 		LureInfoTbl.LureInfo[] lures = new LureInfoTbl.LureInfo[(int)BassLure.LureType.Num];
 		for (int i = 0; i < lures.Length; i++)

@@ -476,6 +476,7 @@ public class GameManager : Singleton<GameManager>
 			SetmissionInfo();
 		}
 		else if (Singleton<GameManager>.Instance.GameStatus == GameStatusNum.Tournament) {
+			NpcPauseFlag = true;	// ミッションと同じくNPCを動かす (SetmissionInfo)
 		}
 		else if (Singleton<GameManager>.Instance.GameStatus == GameStatusNum.FreeFishing) {
 			mKeeperSize = 0;

@@ -37,8 +37,8 @@ public class TournamentEndNowRankGUI : Singleton<TournamentEndNowRankGUI>
 	{
 		mFilter.SetActive(true);
 		mWindow.SetActive(true);
-		// 順位が届くまでは -
-		SetRankText(-1);
+		// 順位が届くまでは - (届いていれば今の順位)
+		SetRankText(mSendTournamentDataFlag || mGetNowRankFlag ? -1 : Singleton<GameManager>.Instance.TournamentPlayerRank);
 	}
 
 	// OKボタン: メインメニューへ戻る (LogGUI が設定する)
