@@ -350,12 +350,32 @@ public class ScreenHelpersTests : SceneTest
 		NumberCounter number = Add<NumberCounter>(counter, new { baseSpriteName = "num_", numbers = digits, align = NumberCounter.Type.RightAligned });
 		tk2dSprite arrow = Add<tk2dSprite>(Object("LeftArrow", gui));
 		Add<FitWallUI>(arrow.gameObject);
+		GameObject line = Object("Description", gui);
+		tk2dSprite[] letters = new tk2dSprite[3];
+		for (int i = 0; i < letters.Length; i++)
+		{
+			letters[i] = Add<tk2dSprite>(Object("Letter" + i, line));
+			Add<MeshRenderer>(letters[i].gameObject);
+		}
+		letters[1].gameObject.SetActive(false);  // a hidden letter takes no room
+		GameObject mark = Object("Centre", line);
+		mark.transform.localPosition = new Vector3(10f, 0f, 0f);
+		Type lineType = typeof(StringSprite).GetNestedType("StringSpriteData", System.Reflection.BindingFlags.NonPublic);
+		Array lines = Array.CreateInstance(lineType, 1);
+		lines.SetValue(Activator.CreateInstance(lineType, true), 0);
+		Set(lines.GetValue(0), "descriptionLine", letters);
+		Set(lines.GetValue(0), "descriptionLinePoint", mark.transform);
+		StringSprite description = Add<StringSprite>(line, new { stringSpriteData = lines });
 		StandInEngine.ActivateScene(gui);
 
 		StandInEngine.RunSeconds(1.5f);
 		Assert.Equal(Mathf.PingPong(Time.time * 0.5f, 1f), blink.color.a, 3);
 		Assert.Equal(30f * Time.time, model.transform.eulerAngles.y, 1);
 		Assert.Equal(-479.5f, arrow.transform.position.x);  // pinned to the left wall of the 960-wide screen
+
+		description.SetAligned();
+		Assert.Equal(9.5f, letters[0].transform.localPosition.x);
+		Assert.Equal(10.5f, letters[2].transform.localPosition.x);
 
 		number.SetNum(305);
 		Assert.Equal(new[] { false, true, true, true }, Array.ConvertAll(digits, d => d.gameObject.activeSelf));
