@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class Object
 	{
 		static int s_NextId;
-		readonly int m_InstanceId = ++s_NextId;
+		int m_InstanceId = ++s_NextId;
 		internal bool m_Destroyed;
 		string m_Name = "";
 
@@ -113,7 +113,7 @@ namespace UnityEngine
 				Object copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
 				foreach (FieldInfo f in AllFields(original.GetType(), typeof(object)))
 					f.SetValue(copy, f.GetValue(original));
-				typeof(Object).GetField("m_InstanceId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++s_NextId);
+				copy.m_InstanceId = ++s_NextId;
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
