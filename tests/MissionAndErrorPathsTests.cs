@@ -172,15 +172,21 @@ public class MissionAndErrorPathsTests : SceneTest
 		NoExceptions();
 	}
 
+	// The game scene's GUI with its fish log, in a game of the given kind, one frame on.
+	static GameObject GameWithFishLog(GameManager.GameStatusNum status)
+	{
+		Game().GameStatus = status;
+		GameObject fishLog;
+		GameGUI(out fishLog);
+		StandInEngine.Frame();
+		return fishLog;
+	}
+
 	// ---- Missions: the fish log's quit button back to the main menu ----
 	[Fact]
 	public void TheLogsQuitButtonAsksAndYesReturnsToTheMainMenu()
 	{
-		GameManager game = Game();
-		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
-		GameObject fishLog;
-		GameGUI(out fishLog);
-		StandInEngine.Frame();
+		GameObject fishLog = GameWithFishLog(GameManager.GameStatusNum.FreeFishing);
 		Transform confirm = fishLog.transform.Find("Confirmation");
 		fishLog.transform.Find("Quit").GetComponent<tk2dButton>().Press();
 		Assert.True(confirm.gameObject.activeSelf);
@@ -209,11 +215,7 @@ public class MissionAndErrorPathsTests : SceneTest
 	[Fact]
 	public void TheTournamentIsOverWindowsOkHidesTheLogAndReturnsToTheMainMenu()
 	{
-		GameManager game = Game();
-		game.GameStatus = GameManager.GameStatusNum.Tournament;
-		GameObject fishLog;
-		GameGUI(out fishLog);
-		StandInEngine.Frame();
+		GameObject fishLog = GameWithFishLog(GameManager.GameStatusNum.Tournament);
 		NetworkErrorDialog dialog = Dialog();
 		Singleton<NCMBEventManager>.Instance.OpenErrorWindow(9);
 		Assert.True(dialog.gameObject.activeSelf);
@@ -230,11 +232,7 @@ public class MissionAndErrorPathsTests : SceneTest
 	[Fact]
 	public void TheResendWindowsYesHidesTheLogAndLoadsTheMainMenu()
 	{
-		GameManager game = Game();
-		game.GameStatus = GameManager.GameStatusNum.Tournament;
-		GameObject fishLog;
-		GameGUI(out fishLog);
-		StandInEngine.Frame();
+		GameObject fishLog = GameWithFishLog(GameManager.GameStatusNum.Tournament);
 		NetworkErrorDialog dialog = Dialog();
 		Singleton<NCMBEventManager>.Instance.OpenErrorWindow(13);
 		Assert.True(dialog.yesButton.activeSelf && dialog.noButton.activeSelf);
