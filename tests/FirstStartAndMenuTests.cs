@@ -175,8 +175,15 @@ public class FirstStartAndMenuTests : SceneTest
 		StandInEngine.Broadcast("OnApplicationPause", false);	// Unity sends it after Awake at launch
 		Set(Singleton<GameManager>.Instance, "m_MissionInfoRelease", new MissionInfoReleaseTbl[0]);
 		OtherScenesGetAGUICamera();
-		Program.Tap(title);
 		Menu m = new Menu();
+		// the rest of the MainMenu scene, there when it wakes: the menu runs on its first frame
+		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "MainMenu" && ReferenceEquals(m.gui, null)) MenuScene(m); };
+		Program.Tap(title);
+		return m;
+	}
+
+	static void MenuScene(Menu m)
+	{
 		m.gui = UnityEngine.Object.FindObjectOfType<GameGUIManager>();
 		GameObject root = m.gui.gameObject;
 		m.mainMenu = (GameObject)Get(m.gui, "mMainMenuGUI");
@@ -193,7 +200,7 @@ public class FirstStartAndMenuTests : SceneTest
 		{
 			mDirectionGUI = m.direction.GetComponent<DirectionGUI>(), mStageSelectGUI = m.stageSelect, m_MissionStageSelectGUI = m.missionSelect,
 			m_DescriptionInObject = new[] { m.missionSelect, m.stageSelect, Object("TournamentGUI", root) }, m_LeaderBoardIndexGUI = m.leaderBoard,
-			m_LeaderBoardBackRectangle = Object("LeaderBoardBackRectangle", root), mCoinIcon = Add<tk2dSprite>(Object("CoinIcon", m.mainMenu)),
+			m_LeaderBoardBackRectangle = Object("LeaderBoardBackRectangle", root),
 		});
 
 		// the presents: the release memorial (items) and the coin present, each over a dark filter
@@ -220,7 +227,6 @@ public class FirstStartAndMenuTests : SceneTest
 		m.freeFishing = Button("FreeFishingButton", m.mainMenu, root, "TouchFreeFishing");
 		m.mission = Button("MissionButton", m.mainMenu, root, "TouchMission");
 		m.ranking = Button("RankingButton", m.mainMenu, root, "TouchLeaderBoardIcon");
-		return m;
 	}
 
 	// The device loses its network for what the player does.
@@ -271,14 +277,6 @@ public class FirstStartAndMenuTests : SceneTest
 
 	// The player leaves the menu for free fishing and comes back: the menu is then in its MainMenu state,
 	// which the daily bonus and the presents wait for (from the title the state stays Title).
-	static void BackFromFreeFishing(Menu m)
-	{
-		m.freeFishing.Press();
-		StandInEngine.Frames(3);
-		m.directionTap.Press();
-		m.freeFishingReturn.Press();
-	}
-
 	// The backend's time manager row that NCMBEventManager.GetNiftyTime reads: the event calendar, the
 	// release date and the coin present for everyone; its update time is the server time.
 	static void TimeManagerRow(string releaseDate, int coinPresent)
@@ -529,13 +527,9 @@ public class FirstStartAndMenuTests : SceneTest
 		ProfileRow();
 		TimeManagerRow("2020/01/01", 0);
 		System.DateTime lastBonus = System.DateTime.UtcNow.AddDays(-2);
-		Menu m = ToMainMenu("system.BonusDayTime=" + lastBonus.ToBinary() + "\nplayer.Money=50\n");
+		ToMainMenu("system.BonusDayTime=" + lastBonus.ToBinary() + "\nplayer.Money=50\n");
 		Bonus b = AddDailyBonus(2, 10, 0, 10, 5, 10, 9);
-		StandInEngine.Frames(3);
-		Assert.False(b.itemLog.activeSelf);		// the menu is still in the title's state
-
-		BackFromFreeFishing(m);
-		StandInEngine.Frames(5);
+		StandInEngine.Frames(5);		// the first arrival from the title is the main menu
 		Assert.True(b.itemLog.activeSelf);
 		Assert.Equal("ターゲットカメラ       ×1", b.itemText.text);
 		SaveData save = SavedGame();
@@ -573,7 +567,6 @@ public class FirstStartAndMenuTests : SceneTest
 		ProfileRow();
 		TimeManagerRow(System.DateTime.UtcNow.AddHours(9).ToString("yyyy/MM/dd"), 1005);	// released today (JST), present 1: 500 coins
 		Menu m = ToMainMenu("player.Money=50\n");
-		BackFromFreeFishing(m);
 		StandInEngine.Frames(3);
 
 		Assert.True(m.memorial.activeSelf);
@@ -607,7 +600,6 @@ public class FirstStartAndMenuTests : SceneTest
 		ProfileRow();
 		TimeManagerRow(System.DateTime.UtcNow.AddDays(-30).ToString("yyyy/MM/dd"), 3010);
 		Menu m = ToMainMenu("player.Money=50\n");
-		BackFromFreeFishing(m);
 		StandInEngine.Frames(5);
 
 		Assert.False(m.memorial.activeSelf);

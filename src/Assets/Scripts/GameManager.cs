@@ -3822,8 +3822,8 @@ public class GameManager : Singleton<GameManager>
 	}
 	public enum GameMode { GameMode_fishing = 0, }	// LMBMonsterRankingGUI: monsterSizeFishing/getMaxWeight の引数 (0 = ラージマウスバス)
 	public enum GameStatusNum {
-		None = -1,	// 未設定 (GameGUIManager.Awake: None なら MainMenu にする)
 		Title = 0,
+		None = Title,	// 旧名: タイトルを出た状態 (GameGUIManager.Awake: None なら MainMenu にする)
 		MainMenu = 1,
 		FreeFishing = 2,
 		Mission = 3,
