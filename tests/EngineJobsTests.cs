@@ -15,16 +15,21 @@ public class EngineJobsTests : SceneTest
 		GameObject child = Object("Splash", parent);
 		Add<ParticleSystem>(child);
 		Add<DestroyEffectParentTimer>(child, new { mTimer = 1f });
+		GameObject bubbles = Object("BubbleRoot");
+		Add<ParticleSystem>(Object("Bubble", bubbles), new { m_Duration = 0.5f, m_Loop = false }).gameObject.AddComponent<DestroyAliveCheckEffectParent>();
 		effect.SetActive(true);
 		parent.SetActive(true);
+		bubbles.SetActive(true);
 
 		StandInEngine.RunSeconds(0.4f);
 		Assert.True(effect);
 		Assert.True(parent);
+		Assert.True(bubbles);	// its particles still play
 
 		StandInEngine.RunSeconds(0.2f);
 		Assert.False(effect);
 		Assert.True(parent);
+		Assert.False(bubbles);
 
 		StandInEngine.RunSeconds(0.5f);
 		Assert.False(parent);

@@ -12,7 +12,7 @@ public class DestroyAliveCheckEffectParent : MonoBehaviour {
 	
 	void LateUpdate () {
 		if( m_particle ){
-			if( m_particle.IsAlive() ){
+			if( !m_particle.IsAlive() ){
 				Destroy(transform.parent.gameObject);
 			}
 		}
