@@ -267,35 +267,43 @@ public class ScreenHelpersTests : SceneTest
 	public void BannersRotateAndAPressOpensThePageInThePlayersLanguage()
 	{
 		GameObject menu = Object("MainMenuGUI");
-		tk2dSprite banner = Add<tk2dSprite>(Object("Banner", menu));
+		tk2dSprite[] banners = { Add<tk2dSprite>(Object("Banner0", menu)), Add<tk2dSprite>(Object("Banner1", menu)) };
+		tk2dButton[] presses = { CourseMissionEventTests.Button(banners[0].gameObject, menu, "PressAdButton0"), CourseMissionEventTests.Button(banners[1].gameObject, menu, "PressAdButton1") };
 		string[] names = { "fly2", "bass", "bass3", "gp" };
 		OwnCompanyAdsCirculation ads = Add<OwnCompanyAdsCirculation>(menu, new
 		{
-			ads = new[] { banner }, totalAdsCount = 4, m_SpriteName_Android = new[] { "ad18", "ad00", "ad17", "moregames" },
+			ads = banners, totalAdsCount = 4, m_SpriteName_Android = new[] { "ad18", "ad00", "ad17", "moregames" },
 			m_URLNameTable_Android = Array.ConvertAll(names, Page)
 		});
 		GameObject more = Object("MoreGames");
-		MoreGameView moreGames = Add<MoreGameView>(more, new { targetURL = "http://www.raldatia.jp/apps/" });
+		Add<MoreGameView>(more, new { targetURL = "http://www.raldatia.jp/apps/" });
+		tk2dButton moreGames = CourseMissionEventTests.Button(Object("MoreGamesButton", menu), more, "OpenURL");
+		GameObject oneClick = Object("OneClick");
+		Add<OneClickView>(oneClick, new { targetURL = "http://www.raldatia.jp/one/" });
+		tk2dButton oneClickPress = CourseMissionEventTests.Button(Object("OneClickButton", menu), oneClick, "OpenURL");
 		GameObject newGame = Object("NewGame");
 		Add<URLOpenGUI>(newGame, new { m_URLName = "BassFishing3DII", m_NameTable = new[] { Page("bass3") } });
-		StandInEngine.ActivateScene(GameManagers().Concat(new[] { menu, more, newGame }).ToArray());
+		StandInEngine.ActivateScene(GameManagers().Concat(new[] { menu, more, oneClick, newGame }).ToArray());
 
+		// Each banner's press opens the page of the banner it shows.
 		for (int i = 0; i < names.Length; i++)
 		{
-			ads.Change();
-			Assert.Equal(new[] { "ad18", "ad00", "ad17", "moregames" }[i] + "_jp", banner.CurrentSprite.name);
-			ads.PressAdButton0();
+			if (i % 2 == 0) ads.Change();
+			Assert.Equal(new[] { "ad18", "ad00", "ad17", "moregames" }[i] + "_jp", banners[i % 2].CurrentSprite.name);
+			presses[i % 2].Press();
 			Assert.Equal("http://www.raldatia.jp/" + names[i] + "_jp.html", Application.openedURL);
 		}
 		ads.Change();
-		Assert.Equal("ad18_jp", banner.CurrentSprite.name);
-		Assert.Equal(1, Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex);
+		Assert.Equal("ad18_jp", banners[0].CurrentSprite.name);
+		Assert.Equal(2, Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex);
 
 		Application.systemLanguage = SystemLanguage.English;
-		ads.PressAdButton0();
+		presses[0].Press();
 		Assert.Equal("http://www.raldatia.jp/fly2_en.html", Application.openedURL);
-		moreGames.OpenURL();
+		moreGames.Press();
 		Assert.Equal("http://www.raldatia.jp/apps/android_en.html", Application.openedURL);
+		oneClickPress.Press();
+		Assert.Equal("http://www.raldatia.jp/one/android_en.html", Application.openedURL);
 		newGame.SendMessage("OpenURl");
 		Assert.Equal("http://www.raldatia.jp/bass3_en.html", Application.openedURL);
 	}
@@ -430,5 +438,29 @@ public class ScreenHelpersTests : SceneTest
 		Press("MonerDown");
 		Press("MonerDown");
 		Assert.Equal(0, manager.PlayerData.Money);
+	}
+
+	[Fact]
+	public void TheDebugTimeStopHoldsTheStageClockUntilTimeStart()
+	{
+		SceneManager.LoadScene("Game");
+		StandInEngine.Frame();
+		DebugParams debugParams = ScriptableObject.CreateInstance<DebugParams>();
+		Set(debugParams, "isDebugMode", true);
+		Set(debugParams, "isFishSizeType", true);
+		GameObject debug = Object("DebugManager");
+		Add<DebugManager>(debug, new { debugParams });
+		GameObject stage = Object("StageFlow");
+		StageFlow clock = Add<StageFlow>(stage, new { m_MinuteTime = 0.5f });
+		StandInEngine.ActivateScene(GameManagers().Concat(new[] { debug, stage }).ToArray());
+
+		Press("DebugFishing");
+		Press("TimeStop");
+		float stopped = clock.getGameTime();
+		StandInEngine.RunSeconds(2f);
+		Assert.Equal(stopped, clock.getGameTime());
+		Press("TimeStart");
+		StandInEngine.RunSeconds(2f);
+		Assert.Equal(stopped + 4f, clock.getGameTime(), 0);
 	}
 }

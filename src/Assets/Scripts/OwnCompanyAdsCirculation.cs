@@ -140,7 +140,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour
         string[] linkAdUrl = { "fly2/gp", "apps/android_bass_", "apps/android_bass3_", "apps/gp" };
         linkAdUrl[linkAdUrl.Length - 1] = SystemInfo.deviceModel.Contains("iPad") ? "apps/ipad" : linkAdUrl[linkAdUrl.Length - 1];
         linkAdUrl[linkAdUrl.Length - 1] = amazonFlag ? "apps/amazon" : linkAdUrl[linkAdUrl.Length - 1];
-        int linkAdIndex = (totalAdsCount + Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex + (num - 1)) % totalAdsCount;
+        int linkAdIndex = (totalAdsCount + Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex + (num - ads.Length)) % totalAdsCount;
         OwnCompanyAdsCirculation.URLNameTable m_URLNameTable;
         string localUrl = "http://www.raldatia.jp/";
         m_URLNameTable = m_URLNameTable_Android[linkAdIndex];

@@ -46,6 +46,8 @@ public class OneClickView : MonoBehaviour
 		{
 			path = "_en";
 		}
+
+		Application.OpenURL(targetURL + url + path + ".html");
 	}
 
 
