@@ -60,7 +60,8 @@ public class StageFlow : Singleton<StageFlow>
 
 	void Update()
 	{
-		if (!mIsTimeTimer)
+		// デバッグの TimeStop 中は止める
+		if (!mIsTimeTimer || (Singleton<DebugManager>.IsCreateAlive && Singleton<DebugManager>.Instance.debugMugenTimer))
 		{
 			return;
 		}
