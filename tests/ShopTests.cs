@@ -193,9 +193,10 @@ public class ShopTests : SceneTest
 			m_ClothesIconEndDialog = Part<tk2dSprite>("EndIcon", clothesEnd) });
 		s.clothes = Add<ClothesPurchaseGUI>(c, new { m_ShopInfoTbl = shop, m_CoinNum = Many<Text>("Coin", c, 20), m_TryOnRawImgae = Many<RawImage>("TryOn", c, 20),
 			m_UseRawImage = Many<RawImage>("Use", c, 20), m_PurchaseRawImgae = Many<RawImage>("Buy", c, 20), m_UsingRawImgae = Many<RawImage>("Using", c, 20),
-			m_ClothesPurchaseDialogGUI = s.clothesDialog, m_CoinIcon = Children("CoinIcon", c, 20), m_PurchaseButtonTexture = JpEn,
+			m_ClothesPurchaseDialogGUI = s.clothesDialog, m_ClothesPurchaseEndDialog = clothesEnd, m_CoinIcon = Children("CoinIcon", c, 20), m_PurchaseButtonTexture = JpEn,
 			m_TryonButtonTexture = JpEn, m_UseTexture = JpEn, m_UsingTexture = JpEn });
 		Set(s.clothesDialog, "m_ClothesPurchaseGUI", s.clothes);
+		CourseMissionEventTests.Button(Child("OK", clothesEnd), c, "CloseClothesPurchaseEndDialog");
 		s.clothesButtons = Rows<ClothesPurchaseButtonIndex>("Clothes", c, 20, "m_ClothesIndex", "m_ClothesPurchaseGUI", s.clothes);
 
 		s.manager = Add<ShopGUIManager>(root, new { m_ShopCategory = s.categories, m_CoinShortageGUI = s.shortage, m_PurchaseWarningGUI = s.warning,
@@ -394,6 +395,10 @@ public class ShopTests : SceneTest
 		Touch(shop.clothesButtons[1], "PressedPurchaseButton");
 		shop.clothesDialog.SendMessage("PurchaseButtonPressed");
 		Assert.True(Shown(clothesWearing[1]));
+		GameObject bought = GameObject.Find("ClothesPurchaseEndDialog");
+		Assert.True(bought.activeSelf);
+		bought.transform.Find("OK").GetComponent<tk2dButton>().Press();
+		Assert.False(bought.activeSelf);
 
 		SaveData.PlayerData kept = Kept();
 		Assert.Equal(0, kept.Money);

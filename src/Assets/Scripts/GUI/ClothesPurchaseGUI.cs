@@ -17,6 +17,7 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	[SerializeField] private RawImage[]					m_PurchaseRawImgae;			//購入ボタン
 	[SerializeField] private RawImage[]					m_UsingRawImgae;			//使用中
 	[SerializeField] private ClothesPurchaseDialogGUI	m_ClothesPurchaseDialogGUI;	//購入ダイアログ
+	[SerializeField] private GameObject					m_ClothesPurchaseEndDialog;	//購入完了ウィンドウ (OKボタンが閉じる)
 	[SerializeField] private GameObject[]				m_CoinIcon;
 	[SerializeField] private Texture[]					m_PurchaseButtonTexture;
 	[SerializeField] private Texture[]					m_TryonButtonTexture;
@@ -111,6 +112,11 @@ public class ClothesPurchaseGUI : MonoBehaviour
 		ClotherPurchaseGUIUpdate();
 		Singleton<PlayerManager>.Instance.ChangeDressTexture(false);
 		Singleton<GameManager>.Instance.Save();
+	}
+
+	private void CloseClothesPurchaseEndDialog()
+	{
+		m_ClothesPurchaseEndDialog.SetActive(false);
 	}
 
 	private void SetActiveCoinGUI(int index, bool isActive)
