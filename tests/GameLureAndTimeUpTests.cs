@@ -1,5 +1,6 @@
 // The Game scene's lures (the equip window, its lure icons and the lock icons that buy a lure), the pause
 // menu's item list, the tournament and mission time-up and the catch log page. The scene's part is built below.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -396,18 +397,26 @@ public class GameLureAndTimeUpTests : SceneTest
 			rows[i] = Add<FishData>(row, new { minutes = counter("Minutes", row), seconds = counter("Seconds", row), targetName = Sprite("Name", row),
 				weight = counter("Weight", row), length = counter("Length", row) });
 		}
-		FishingLogGUI log = Add<FishingLogGUI>(page, new { GUI = panel, fishData = rows });	// the last row left empty in the scene
+		FishingLogGUI log = Add<FishingLogGUI>(page, new { GUI = panel, fishData = rows, oneTouchMove = 1 });	// the last row left empty in the scene
+		tk2dButton up = Button("Up", page, page, "TouchArrowUp"), down = Button("Down", page, page, "TouchArrowDown");
 		StandInEngine.ActivateScene(system, page);
 		StandInEngine.Frame();
+		// The landing's record: a largemouth at 9:45, then a bluegill at 10:05.
+		Singleton<PlayerManager>.Instance.SetGetFish(new PlayerManager.PlayerGetFishList { fishType = FishManager.FishType.LargeMouthBass, weight = 42f, length = 35f, hourTime = 9, minuteTime = 45 });
+		Singleton<PlayerManager>.Instance.SetGetFish(new PlayerManager.PlayerGetFishList { fishType = FishManager.FishType.BlueGill, weight = 18f, length = 12f, hourTime = 10, minuteTime = 5 });
+		System.Func<string, string> shown = row => panel.transform.Find(row + "/Name").GetComponent<tk2dSprite>().CurrentSprite.name + string.Concat(
+			new[] { "Minutes", "Seconds", "Weight", "Length" }.Select(n => " " + panel.transform.Find(row + "/" + n + "/Tens").GetComponent<tk2dSprite>().CurrentSprite.name.Substring(4)
+				+ panel.transform.Find(row + "/" + n + "/Ones").GetComponent<tk2dSprite>().CurrentSprite.name.Substring(4)));
 
 		log.Open();
 		Assert.True(panel.activeSelf);
-		foreach (string row in new[] { "Row0", "Row1" })
-		{
-			Assert.Equal("fish_name_common_00_en", panel.transform.Find(row + "/Name").GetComponent<tk2dSprite>().CurrentSprite.name);
-			foreach (string number in new[] { "Minutes", "Seconds", "Weight", "Length" })
-				Assert.Equal("num_1num_0", panel.transform.Find(row + "/" + number + "/Tens").GetComponent<tk2dSprite>().CurrentSprite.name
-					+ panel.transform.Find(row + "/" + number + "/Ones").GetComponent<tk2dSprite>().CurrentSprite.name);
-		}
+		Assert.Equal("fish_name_common_00_jp 09 45 42 35", shown("Row0"));
+		Assert.Equal("fish_name_common_02_jp 10 05 18 12", shown("Row1"));
+		up.Press();
+		Assert.Equal("fish_name_common_02_jp 10 05 18 12", shown("Row0"));
+		Assert.False(rows[1].gameObject.activeSelf);	// no third fish
+		down.Press();
+		Assert.Equal("fish_name_common_00_jp 09 45 42 35", shown("Row0"));
+		Assert.True(rows[1].gameObject.activeSelf);
 	}
 }

@@ -11,11 +11,7 @@ public class FishingLogGUI : GUIBase {
     private int dispAllOnePage = 7;
 
     public override void OpenStart() {
-		foreach (var data in fishData) {
-			if(data != null) {
-				data.SetFishData (10, 10, 10.0f, 10.0f,"fish_name_common_00_en");
-			}
-		}
+		SortFishData();
     }
 
     public void TouchArrowUp() {
@@ -36,6 +32,23 @@ public class FishingLogGUI : GUIBase {
 
     // 図鑑でリストSORTした時に実行
     private void SortFishData() {
+		System.Collections.Generic.List<PlayerManager.PlayerGetFishList> list = Singleton<PlayerManager>.Instance.getFishList();
+		string langStr = (LanguageManager.Instance.inLanguage == SystemLanguage.Japanese)? "jp" : "en";
+		for (int i = 0; i < fishData.Length; i++) {
+			if(fishData[i] != null) {
+				// nowPage から順に釣った魚を表示 (FishLogGUI と同じ時刻・単位)
+				int index = nowPage + i;
+				fishData[i].gameObject.SetActive(index < list.Count);
+				if(index >= list.Count) continue;
+				float weight = list[index].weight;
+				float length = list[index].length;
+				if( Singleton<GameManager>.Instance.CheckLanguage() ) {
+					weight /= Bass3Define.OneLbs;
+					length /= Bass3Define.OneInch;
+				}
+				fishData[i].SetFishData (list[index].hourTime, list[index].minuteTime, weight, length, "fish_name_common_" + ((int)list[index].fishType).ToString("D2") + "_" + langStr);
+			}
+		}
     }
 
 }
