@@ -108,13 +108,19 @@ public class ScreenHelpersTests : SceneTest
 	[Fact]
 	public void SharingHandsOverTheTextAndTheScreenshot()
 	{
-		StandInEngine.ActivateScene(GameManagers());
+		// The event reward window's Share button.
+		GameObject window = Object("EventRewardWindowGUI"), share = Object("Share", window);
+		Add<EventRewardWindowGUI>(window, new { mFilter = Object("Filter", window), mParent = Object("Window", window), mShareButton = share, mShareLogo = Object("ShareLogo", window), mOkButton = Object("OK", window) });
+		Add<tk2dButton>(share, new { targetObject = window, messageName = "TouchShareButton" });
+		StandInEngine.ActivateScene(GameManagers().Append(window).ToArray());
 		SocialConnector.calls.Clear();
 
-		Singleton<GameManager>.Instance.ShareAction();
+		share.GetComponent<tk2dButton>().Press();
+		Assert.False(share.activeSelf);
 		StandInEngine.RunSeconds(1f);
 		Assert.Empty(SocialConnector.calls);
 		StandInEngine.RunSeconds(1.5f);
+		Assert.False(window.activeSelf);	// closed after two seconds
 
 		string image = System.IO.Path.Combine(Application.persistentDataPath, "shareimage.png");
 		Assert.True(System.IO.File.Exists(image));

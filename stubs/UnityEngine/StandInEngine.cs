@@ -82,8 +82,7 @@ namespace UnityEngine
 				if (!mb.m_Started && Alive(mb))
 				{
 					mb.m_Started = true;
-					object r = Call(mb, "Start", null);
-					if (r is IEnumerator) mb.StartCoroutine((IEnumerator)r);
+					CallMessage(mb, "Start", null);
 				}
 			Phase("FixedUpdate");
 			MouseEvents();
@@ -226,6 +225,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(target, args);
+				if (r is IEnumerator) ((MonoBehaviour)target).StartCoroutine((IEnumerator)r);
 				return r ?? (object)true;
 			}
 			catch (TargetInvocationException e)
