@@ -803,21 +803,16 @@ public class GameFightTests : SceneTest
 		Mission first = Add<Mission>(Child("Mission0", course));
 		Mission second = Add<Mission>(Child("Mission1", course));
 		StandInEngine.ActivateScene(system, course);
-		StandInEngine.Frame();
-
 		MissionManager missions = Singleton<MissionManager>.Instance;
+		Assert.False(missions.isCompletePreparation());	// no map before it starts
+		StandInEngine.Frames(60);
+
 		Assert.Same(second, missions.Mission);	// a later mission replaces the earlier
 		Assert.False(first.gameObject.activeSelf);
-		Assert.False(missions.isCompletePreparation());	// no map yet
-		second.RegisterMap(map);
 		Assert.True(missions.isCompletePreparation());
-		Assert.False(Singleton<MapManager>.Instance.isCompletePreparation());
-		Singleton<MapManager>.Instance.RegisterMap(map);
 		Assert.True(Singleton<MapManager>.Instance.isCompletePreparation());
 		Assert.Single(map.GetMoveData().movePoint);	// an empty line gets one point
 		Assert.Equal(new Color(0.1f, 0.2f, 0f, 0f), wave.GetColor("WaveSpeed"));
-
-		start.SendMessage("ReceiveCompletePreparation");	// the map is ready
 		Assert.Equal(135f, Singleton<PlayerManager>.Instance.Player.transform.eulerAngles.y, 3);
 	}
 

@@ -29,6 +29,14 @@ public class Map : MonoBehaviour
             Debug.LogWarning(this.gameObject.name + " : MoveData.movePoint = 0!!!");
             this._StartPoint.SetMovePont(new MovePoint[1]);
         }
+
+        // マネージャとミッションに登録して、準備ができたらスタート地点に知らせる
+        Singleton<MapManager>.Instance.RegisterMap(this);
+        if (Singleton<MissionManager>.Instance.Mission != null)
+        {
+            Singleton<MissionManager>.Instance.Mission.RegisterMap(this);
+        }
+        this._StartPoint.SendMessage("ReceiveCompletePreparation");
     }
 
     #region 公開関数
