@@ -821,19 +821,28 @@ public class GameFightTests : SceneTest
 	{
 		GameObject system = StageManagers();
 		GameObject coinObject = Object("Coin");
-		Coin coin = Add<Coin>(coinObject, new { rotateTime = 1f, coinNum = 5, rotateAngle = 90f, easeType = iTween.EaseType.linear });
+		Add<Coin>(coinObject, new { rotateTime = 1f, coinNum = 5, rotateAngle = 90f, easeType = iTween.EaseType.linear });
+		Add<SphereCollider>(coinObject).isTrigger = true;
+		GameObject boat = Object("Boat"), lure = Object("Lure");
+		boat.transform.position = new Vector3(5f, 0f, 0f);
+		Add<Boat>(boat);
+		Add<Rigidbody>(boat);
+		Add<BoxCollider>(Child("Hull", boat));
+		Add<BoxCollider>(Child("Cabin", boat));	// two colliders enter at once
+		Add<Rigidbody>(lure);
+		Add<SphereCollider>(lure);	// a lure on the coin takes nothing
 		GameObject field = Object("FieldGUI");
 		MissionIcon[] icons = new MissionIcon[3];
 		for (int i = 0; i < icons.Length; i++) icons[i] = Add<MissionIcon>(Child("Point" + i, field, false), new { missionPoint = Sprite("Sprite" + i, field) });
 		FieldGUI fieldGUI = Add<FieldGUI>(field, new { missionIcon = icons, openIcon = 2, missionClearNum = 1 });
-		StandInEngine.ActivateScene(system, coinObject);
+		StandInEngine.ActivateScene(system, coinObject, boat, lure);
 		int money = Singleton<GameManager>.Instance.PlayerMoney;
 
 		StandInEngine.RunSeconds(0.5f);
+		Assert.True(coinObject);
 		Assert.InRange(coinObject.transform.eulerAngles.y, 30f, 60f);
-		coin.GetCoin();
-		coin.GetCoin();	// once only
-		StandInEngine.Frame();
+		boat.transform.position = new Vector3(0.5f, 0f, 0f);
+		StandInEngine.Frames(2);
 		Assert.Equal(money + 5, Singleton<GameManager>.Instance.PlayerMoney);
 		Assert.False(coinObject);
 

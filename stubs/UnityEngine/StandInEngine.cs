@@ -31,6 +31,7 @@ namespace UnityEngine
 		static readonly List<Action> s_Posted = new List<Action>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static GameObject s_MouseTarget;
+		static HashSet<(Collider, Collider)> s_Overlaps = new HashSet<(Collider, Collider)>();
 
 		/// <summary>Seconds of game time one frame advances (before Time.timeScale).</summary>
 		public static float step = 1f / 30f;
@@ -70,7 +71,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy) Activate(go);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, mouse messages, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, OnTriggerEnter, mouse messages, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
 		public static void Frame()
 		{
 			Time.Advance(step);
@@ -85,6 +86,7 @@ namespace UnityEngine
 					CallMessage(mb, "Start", null);
 				}
 			Phase("FixedUpdate");
+			TriggerEvents();
 			MouseEvents();
 			Phase("Update");
 			RunInvokes();
@@ -134,6 +136,7 @@ namespace UnityEngine
 			s_Destroys.Clear();
 			s_Posted.Clear();
 			s_MouseTarget = null;
+			s_Overlaps.Clear();
 			Time.ResetTime();
 			Input.ResetInput();
 			Screen.SetResolution(960, 640, true);
@@ -184,6 +187,22 @@ namespace UnityEngine
 				MouseMessage("OnMouseUp");
 				s_MouseTarget = null;
 			}
+		}
+
+		// OnTriggerEnter to both, once, when a collider with a rigidbody first overlaps (by bounds) an enabled trigger collider.
+		static void TriggerEvents()
+		{
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			Collider[] colliders = Object.FindObjectsOfType<Collider>();
+			foreach (Collider trigger in colliders)
+				foreach (Collider other in colliders)
+					if (trigger.isTrigger && trigger.enabled && other != trigger && other.enabled && other.attachedRigidbody != null
+						&& !now.Contains((other, trigger)) && trigger.bounds.Intersects(other.bounds) && now.Add((trigger, other)) && !s_Overlaps.Contains((trigger, other)))
+					{
+						trigger.gameObject.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
+						other.gameObject.SendMessage("OnTriggerEnter", trigger, SendMessageOptions.DontRequireReceiver);
+					}
+			s_Overlaps = now;
 		}
 
 		static void MouseMessage(string message)

@@ -33,6 +33,14 @@ public class Coin : MonoBehaviour
 
         iTween.RotateTo(gameObject, _Values);
     }
+    // ボートが触れたらコインを取得
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponentInParent<Boat>() != null)
+        {
+            GetCoin();
+        }
+    }
     public void GetCoin()
     {
         if (mIsGeted)
