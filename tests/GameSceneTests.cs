@@ -453,6 +453,7 @@ public class GameSceneTests : SceneTest
 		firstStart.GetComponentInChildren<tk2dButton>().Press();
 		Assert.True(StandInEngine.RunUntil(() => mGUI != null && mUnderWindow.activeSelf, 600));
 
+		Assert.Equal("ようこそ！ここでバス釣りの遊び方を説明します", mUnderWindow.transform.Find("UnderTextText").GetComponent<Text>().text);	// tutorial00, line 5
 		Assert.True(mTouchFilter.activeSelf);
 		Assert.True(mSkip.gameObject.activeSelf);
 		Assert.False(Singleton<VirtualPad>.Instance.gameObject.activeSelf);
