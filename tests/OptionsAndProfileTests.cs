@@ -446,8 +446,8 @@ public class OptionsAndProfileTests : SceneTest, IDisposable
 		Game.PlayerData.LV = 12;
 		Game.PlayerData.EXP = 3456;
 		Game.PlayerData.PlayerRank = GameManager.PlayerRankNum.Veteran;
-		Game.setMaxWeight(0, 2.75f);
-		Game.setMaxWeight(1, 1.5f);
+		Game.setMaxWeight(0, 4120f);		// grams, as a landing keeps them
+		Game.setMaxWeight(1, 1500f);
 		Game.setMonsterSizeFishing(0, 3);
 		Game.setStarNum(GameManager.CourseType.CircleLake, 0, 3);
 		Game.setStarNum(GameManager.CourseType.LakeAcer, 2, 2);
@@ -463,10 +463,10 @@ public class OptionsAndProfileTests : SceneTest, IDisposable
 		Assert.Equal("LV 12", Shown(profile, "m_RankLv"));
 		Assert.Equal("3456", Shown(profile, "m_RankExpNum"));
 		Assert.Equal("ベテラン", profile.transform.Find("Rank").GetComponent<Text>().text);
-		Assert.Equal("2.75", Shown(profile, "m_LargeBassMaxWeightText"));
-		Assert.Equal("kg", profile.transform.Find("LMBUnit").GetComponent<Text>().text);
+		Assert.Equal("4120.00", Shown(profile, "m_LargeBassMaxWeightText"));
+		Assert.Equal("g", profile.transform.Find("LMBUnit").GetComponent<Text>().text);
 		Assert.Equal("3", Shown(profile, "m_LargeBassMonsterSizeNumText"));
-		Assert.Equal("1.50", Shown(profile, "m_SmallBassMaxWeightText"));
+		Assert.Equal("1500.00", Shown(profile, "m_SmallBassMaxWeightText"));
 		Assert.Equal("2", Shown(profile, "m_MissionClearNum"));
 		Assert.Equal("5", Shown(profile, "m_MissionStarNum"));
 		Assert.Equal("2", ((Text[])Get(profile, "m_GoldTrophyNum"))[0].text);
@@ -482,12 +482,12 @@ public class OptionsAndProfileTests : SceneTest, IDisposable
 		Assert.False(profile.gameObject.activeSelf);
 		Assert.True(menu.gameObject.activeSelf);
 
-		// In English the rank is in English and the weight stays in kg (no lbs on this device); the next close skips the ad.
+		// In English the rank is in English and the weight stays in g (no lbs on this device); the next close skips the ad.
 		LanguageManager.Instance.ChangeLanguage();
 		Tap(menu.gameObject, "openProfileGUI");
 		StandInEngine.Frame();
 		Assert.Equal("Veteran", profile.transform.Find("Rank").GetComponent<Text>().text);
-		Assert.Equal("kg", profile.transform.Find("SMBUnit").GetComponent<Text>().text);
+		Assert.Equal("g", profile.transform.Find("SMBUnit").GetComponent<Text>().text);
 		Tap(profile.gameObject, "closeProfileGUI");
 		Assert.False(back.activeSelf);
 		Assert.False(profile.gameObject.activeSelf);
