@@ -800,6 +800,24 @@ public class GameSceneTests : SceneTest
 		NoExceptions();
 	}
 
+	[Theory]
+	[InlineData(GameManager.LureConditionType.Shallow, -0.5f, -0.3f)]	// the floating minnow
+	[InlineData(GameManager.LureConditionType.Deep, -1.5f, -1f)]		// the deep crank
+	[InlineData(GameManager.LureConditionType.Bottom, -2f, -1.4f)]		// the rubber jig sinks, then holds half the depth (3 m) as it is reeled
+	public void EachLureSinksOrDivesToItsDepthAsItIsReeledBackToTheBoat(GameManager.LureConditionType lures, float deepestMin, float deepestMax)
+	{
+		MissionScene(lures, FishingPoint(FishManager.FishType.SmallMouthBass));
+		Set(mGame.m_LureDivingFlame, "m_LureFlameInfo", new[] { new LureDivingFlameTbl.LureDivingFlameInfo { FlameMinParam = 0f, FlameMaxParam = 1000f, Flame = 30f } });	// under water a second into the dive
+		CastAndSplash();
+		StandInEngine.RunSeconds(0.5f);
+		GameObject.Find("ActionButtonGUI/Action0").GetComponent<tk2dButton>().Press();		// reel
+		Transform lure = GameObject.Find("Stage/Lure").transform;
+		float deepest = 0f;
+		Assert.True(StandInEngine.RunUntil(() => { deepest = System.Math.Min(deepest, lure.position.y); return Open(1); }, 300));	// reeled in: back to the cast
+		Assert.InRange(deepest, deepestMin, deepestMax);		// a NaN on the way stays in System.Math.Min
+		NoExceptions();
+	}
+
 	[Fact]
 	public void TheRangeBoxTakesTheFishColourWithAFishInsideAndTheFishBecomesTheTarget()
 	{

@@ -404,6 +404,7 @@ public class Player : MonoBehaviour
 		castingInfo.lurePos = new Vector3( castingInfo.castPoint.x, 0.0f, castingInfo.castPoint.z );
 		castingInfo.castPointNew = castingInfo.lurePos;
 		castingInfo.lureSplashDownHeight = 0.0f;
+		playerManager.LureMoveAfterPosCalcFlag = true;		// 水面に置いたルアーの深さの割合を LureAction に計算し直させる
 		playerManager.LineInfo.len = castingInfo.castPointDist + AddLineLength;
 
 		mIsSplashdown = true;
