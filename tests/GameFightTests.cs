@@ -69,7 +69,7 @@ public class GameFightTests : SceneTest
 		FishLightTbl lightTbl = Add<FishLightTbl>(mSystem, new { m_FishLightParam = new FishLightTbl.FishLightParam { FishJumpLightColor = new Color[6], FishFightLightColor = new Color[6] } });
 		CameraSettingParamTbl settingTbl = Add<CameraSettingParamTbl>(mSystem, new { m_CameraSettingParam = new CameraSettingParamTbl.CameraSettingParam {
 			UnderFightCameraFogParam = new float[6], UnderFightFogOnColor = new Color[6], UnderFightCameraFogColor = new Color[6] } });
-		Add<GameManager>(mSystem, new { mFishLightTbl = lightTbl, mCameraSettingParamTbl = settingTbl,
+		Add<GameManager>(mSystem, new { mFishLightTbl = lightTbl, mCameraSettingParamTbl = settingTbl, m_BoatInfoTbl = SceneSetup.BoatTable(mSystem),
 			mFishLifeGaugeTbl = Add<FishLifeGaugeTbl>(mSystem, new { m_FishLifeGaugeTbl = new FishLifeGaugeTbl.FishLifeGaugeInitTbl { ColorChangeSpeed = 1f } }) });
 		ItemTableBase items = new ItemTableBase();
 		System.Collections.Generic.List<ItemTableClass> rows = (System.Collections.Generic.List<ItemTableClass>)Get(items, "list");

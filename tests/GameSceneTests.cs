@@ -129,6 +129,7 @@ public class GameSceneTests : SceneTest
 		Set(game, "mLureDistanceRangeTbl", Add<LureDistanceRangeTbl>(tables, new { m_LureActionInitTbl = ranges }));
 		game.m_LureDivingFlame = Add<LureDivingFlameTbl>(tables, new { m_LureFlameInfo = new LureDivingFlameTbl.LureDivingFlameInfo[0] });
 		game.mTutorialInitTbl = Add<TutorialInitTbl>(tables, new { m_TutorialInit = new TutorialInitTbl.TutorialInit { RoutePoint = new Vector3[0] } });
+		Set(game, "m_BoatInfoTbl", SceneSetup.BoatTable(tables));
 	}
 
 	// The Game scene's own managers: GUI camera, debug, parameter table, items and the stage clock.
@@ -579,8 +580,8 @@ public class GameSceneTests : SceneTest
 		((tk2dSprite)Get(mCursor, "m_MiniMapSprite")).scale = new Vector3(96f, 64f, 1f);
 		StandInEngine.RunSeconds(1f);
 
-		HoldPad(580f, 420f);		// up and right
-		StandInEngine.RunSeconds(2f);
+		float turn = mBoat.transform.eulerAngles.y, way = DriveUpAndRight();
+		turn = Mathf.DeltaAngle(turn, mBoat.transform.eulerAngles.y);
 		Vector3 boat = mBoat.transform.position;
 		Assert.Equal(Mathf.Sqrt(0.5f), Singleton<VirtualPad>.Instance.getAxisY(), 3);
 		Assert.InRange(mBoat.transform.eulerAngles.y, 10f, 90f);
@@ -594,7 +595,31 @@ public class GameSceneTests : SceneTest
 		StandInEngine.RunSeconds(3f);
 		Assert.Equal(0f, Singleton<VirtualPad>.Instance.getAxisY());
 		Assert.Equal(0f, mBoat.getSpeed);
+
+		// boat 5 equipped in the game: the same input for the same time goes further and turns more, by the ratio of their rows
+		float turn5 = mBoat.transform.eulerAngles.y;
+		mGame.PlayerData.setEquipBoat(BoatManager.BoatType.Boat05);
+		float way5 = DriveUpAndRight();
+		turn5 = Mathf.DeltaAngle(turn5, mBoat.transform.eulerAngles.y);
+		BoatInfoTbl.BoatInfo row0 = mGame.getBoatInfoTbl(0), row5 = mGame.getBoatInfoTbl(5);
+		Assert.True(row5.SpeedParam > row0.SpeedParam && row5.SteeringParam > row0.SteeringParam);
+		Assert.Equal(way * row5.SpeedParam / row0.SpeedParam, way5, 3);
+		Assert.Equal(turn * row5.SteeringParam / row0.SteeringParam, turn5, 2);
 		NoExceptions();
+	}
+
+	// The pad held up and right for 2 s from a stop: the length of the boat's way.
+	float DriveUpAndRight()
+	{
+		float way = 0f;
+		Vector3 at = mBoat.transform.position;
+		HoldPad(580f, 420f);		// up and right
+		for (float end = Time.time + 2f; ; StandInEngine.Frame())
+		{
+			way += Vector3.Distance(at, mBoat.transform.position);
+			at = mBoat.transform.position;
+			if (Time.time >= end) return way;
+		}
 	}
 
 	[Fact]

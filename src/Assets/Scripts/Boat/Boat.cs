@@ -6,13 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Boat : MonoBehaviour
 {
-	[SerializeField]
-	private float	m_MaxSpeed = 5.0f;			// 最高速度
-	[SerializeField]
-	private float	m_Accel = 2.5f;				// 加速度
-	[SerializeField]
-	private float	m_RotateSpeed = 45.0f;		// 旋回速度（度/秒）
-
 	private float	mSpeed;						// 現在の速度
 
 	void Update()
@@ -23,9 +16,11 @@ public class Boat : MonoBehaviour
 		}
 		float axisX = Singleton<VirtualPad>.Instance.getAxisX();
 		float axisY = Singleton<VirtualPad>.Instance.getAxisY();
+		// 装備中のボートの性能（最高速度・加速度・旋回速度（度/秒））
+		BoatInfoTbl.BoatInfo info = Singleton<GameManager>.Instance.getBoatInfoTbl((int)Singleton<GameManager>.Instance.PlayerData.getEquipBoat());
 
-		mSpeed = Mathf.MoveTowards(mSpeed, axisY * m_MaxSpeed, m_Accel * Time.deltaTime);
-		transform.Rotate(0.0f, axisX * m_RotateSpeed * Time.deltaTime, 0.0f);
+		mSpeed = Mathf.MoveTowards(mSpeed, axisY * info.SpeedParam, info.AccelParam * Time.deltaTime);
+		transform.Rotate(0.0f, axisX * info.SteeringParam * Time.deltaTime, 0.0f);
 		transform.position += transform.forward * mSpeed * Time.deltaTime;
 	}
 
