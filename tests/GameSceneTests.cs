@@ -580,8 +580,7 @@ public class GameSceneTests : SceneTest
 		((tk2dSprite)Get(mCursor, "m_MiniMapSprite")).scale = new Vector3(96f, 64f, 1f);
 		StandInEngine.RunSeconds(1f);
 
-		float turn = mBoat.transform.eulerAngles.y, way = DriveUpAndRight();
-		turn = Mathf.DeltaAngle(turn, mBoat.transform.eulerAngles.y);
+		float turn, way = DriveUpAndRight(out turn);
 		Vector3 boat = mBoat.transform.position;
 		Assert.Equal(Mathf.Sqrt(0.5f), Singleton<VirtualPad>.Instance.getAxisY(), 3);
 		Assert.InRange(mBoat.transform.eulerAngles.y, 10f, 90f);
@@ -597,10 +596,8 @@ public class GameSceneTests : SceneTest
 		Assert.Equal(0f, mBoat.getSpeed);
 
 		// boat 5 equipped in the game: the same input for the same time goes further and turns more, by the ratio of their rows
-		float turn5 = mBoat.transform.eulerAngles.y;
 		mGame.PlayerData.setEquipBoat(BoatManager.BoatType.Boat05);
-		float way5 = DriveUpAndRight();
-		turn5 = Mathf.DeltaAngle(turn5, mBoat.transform.eulerAngles.y);
+		float turn5, way5 = DriveUpAndRight(out turn5);
 		BoatInfoTbl.BoatInfo row0 = mGame.getBoatInfoTbl(0), row5 = mGame.getBoatInfoTbl(5);
 		Assert.True(row5.SpeedParam > row0.SpeedParam && row5.SteeringParam > row0.SteeringParam);
 		Assert.Equal(way * row5.SpeedParam / row0.SpeedParam, way5, 3);
@@ -608,18 +605,20 @@ public class GameSceneTests : SceneTest
 		NoExceptions();
 	}
 
-	// The pad held up and right for 2 s from a stop: the length of the boat's way.
-	float DriveUpAndRight()
+	// The pad held up and right for 2 s from a stop: the length of the boat's way and the degrees it turned.
+	float DriveUpAndRight(out float turn)
 	{
-		float way = 0f;
+		float way = 0f, heading = mBoat.transform.eulerAngles.y;
 		Vector3 at = mBoat.transform.position;
 		HoldPad(580f, 420f);		// up and right
 		for (float end = Time.time + 2f; ; StandInEngine.Frame())
 		{
 			way += Vector3.Distance(at, mBoat.transform.position);
 			at = mBoat.transform.position;
-			if (Time.time >= end) return way;
+			if (Time.time >= end) break;
 		}
+		turn = Mathf.DeltaAngle(heading, mBoat.transform.eulerAngles.y);
+		return way;
 	}
 
 	[Fact]
