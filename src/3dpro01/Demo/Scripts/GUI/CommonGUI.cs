@@ -482,6 +482,10 @@ public class CommonGUI : MonoBehaviour
                   m_TargetIcon.gameObject.transform.SetLocalScaleX( scale );
                   m_TargetIcon.gameObject.transform.SetLocalScaleY( scale );
                 }
+                else {
+                  m_TargetIcon.gameObject.transform.SetLocalScaleX( 1f );
+                  m_TargetIcon.gameObject.transform.SetLocalScaleY( 1f );
+                }
 
               }
             else
