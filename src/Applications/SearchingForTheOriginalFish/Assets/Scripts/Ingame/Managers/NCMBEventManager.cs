@@ -544,6 +544,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 	    if (RecordWeek >= 0 && RecordWeek <= EventCourseDay && RecordWeek > (EventCourseDay - 7) && (temp_ % WEEKLYSORT) > RecordSort) {
 	      RecordSort = temp_ % WEEKLYSORT;
 	    }
+	  }
 
 	  //固有の記録を登録する
 	  long TargetSort = RecordSort;
@@ -561,8 +562,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
       string key = "WeeklySort" + WeeklySortDay.ToString("D2");
       
       obj_ [key] = TargetSort;
-	  break;
-	  }
     }
     
     AddAsyncConnectingCount(1);
