@@ -805,8 +805,21 @@ public class GameSceneTests : SceneTest
 		Hold(mAnalogPad, 580f, 320f);		// the analog key to the right pulls the lure right
 		StandInEngine.RunSeconds(0.5f);
 		Input.SetButton("Fire1", false);
+		Input.SetTouches();
 		StandInEngine.Frame();
 		Assert.InRange(lure.position.x - x, 1.1f, 1.4f);
+
+		// On the phone, with the pad's finger down third, the first finger lifting leaves the pad on its own finger.
+		Application.platform = RuntimePlatform.Android;
+		Touch other = new Touch { fingerId = 1, position = new Vector2(900f, 100f) }, padFinger = new Touch { fingerId = 2, position = new Vector2(580f, 320f) };
+		Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(100f, 100f) }, other, padFinger);
+		x = lure.position.x;
+		mAnalogPad.Hold();
+		Input.SetTouches(other, padFinger);
+		StandInEngine.RunSeconds(0.5f);
+		Input.SetTouches();
+		StandInEngine.Frame();
+		Assert.InRange(lure.position.x - x, 1f, 1.4f);
 		reel.GetComponent<tk2dButton>().Press();		// again: it stops
 		StandInEngine.RunSeconds(0.5f);
 		Assert.False(mPlayer.ReelIn);

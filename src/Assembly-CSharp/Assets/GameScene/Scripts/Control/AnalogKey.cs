@@ -7,6 +7,7 @@ using System.Collections;
 public class AnalogKey : MonoBehaviour {
 	private	bool	touchFlg = false;			// タッチフラグ
 	private	int		touchIndex = -1;			// タッチ番号
+	private	int		touchFingerId = -1;			// タッチの指ID
 	
     [SerializeField] private tk2dButton analogPad = null;
     [SerializeField] private tk2dSprite analogKey = null;
@@ -47,6 +48,9 @@ public class AnalogKey : MonoBehaviour {
         if (this.touchFlg == false) {
             if(Input.touchCount == 1 || touchIndex == -1) {//touchCountが1の時と、touchIndexが-1の時はif文に入る （マルチタッチ防止の処置）
                 touchIndex = Input.touchCount - 1;//touchIndexをInput.touchCount - 1の値に入れ替え　（マルチタッチ防止の処置）
+                if (touchIndex >= 0) {
+                    touchFingerId = Input.GetTouch(touchIndex).fingerId;
+                }
             }
             this.touchFlg = true;
             this.StartCoroutine("UpdateChaseTouchPoint");//UpdateChaseTouchPointコルーチンを呼び出し
@@ -76,7 +80,15 @@ public class AnalogKey : MonoBehaviour {
 				touchPos = Common.GetTouchPosition(0);//開始位置がINput.Touch(0)のところ
 			}
 			else if(Input.touchCount > 1) {
-                touchPos = Common.GetTouchPosition(touchIndex);
+                for (int i = 0; i < Input.touchCount; i++) {
+                    if (Input.GetTouch(i).fingerId == touchFingerId) {
+                        touchIndex = i;
+                        break;
+                    }
+                }
+                if (touchIndex >= 0 && touchIndex < Input.touchCount) {
+                    touchPos = Common.GetTouchPosition(touchIndex);
+                }
 			}
 
 			analogKey.gameObject.transform.localPosition = touchPos - new Vector3(screenSize.x, screenSize.y) - startPoint;//タッチ位置 - 中心点 - 始め座標
