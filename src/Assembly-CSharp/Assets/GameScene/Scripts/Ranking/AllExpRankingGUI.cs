@@ -461,7 +461,8 @@ public class AllExpRankingGUI : MonoBehaviour {
 		}
         
 		if(index != 25) {
-			if(Singleton<GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId)) {
+			if(Singleton<GameManager>.Instance.SelectProfile[index].mProfileId != null &&
+				Singleton<GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId)) {
 		        m_IndexNum = index;
 				mParent.SetActive(false);
 				m_ProfileGUI.openProfileGUI(25,ProfileGUI.OpenProfileNum.AllExpRanking);
