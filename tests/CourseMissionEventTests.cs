@@ -1096,6 +1096,21 @@ public class CourseMissionEventTests : SceneTest
 		StandInEngine.Frames(3);
 		Assert.False(rewardParent.activeSelf);
 		Assert.Equal(550, game.PlayerMoney);
+
+		// Taking part in a week the server gives no place for (its answer fails): the personal coins, no rank reward.
+		game.setEventRewardFlag(5, 1);
+		oldRoot.SetActive(false);
+		NCMB.NCMBStandIn.offline = true;
+		try
+		{
+			ask.OpenWindow();
+			StandInEngine.Frames(3);
+			ask.TouchYesButton();
+			StandInEngine.Frames(3);
+		}
+		finally { NCMB.NCMBStandIn.offline = false; }
+		Assert.Equal(new[] { "-", "×150" }, new[] { "RankReward", "PersonalReward" }.Select(n => TextOf(rewardParent.transform.Find(n)).Trim()));
+		Assert.Equal(700, game.PlayerMoney);
 		NoExceptions();
 	}
 

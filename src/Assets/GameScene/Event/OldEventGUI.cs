@@ -430,7 +430,11 @@ public class OldEventGUI : MonoBehaviour
             // 総合ランキングの報酬チェック
             int rankingReward = 0;
             int rankChk = Singleton<GameManager>.Instance.EventMyOldRank;
-            if (rankChk == 1)
+            if (rankChk <= 0)
+            {
+                rankingReward = 0;
+            }
+            else if (rankChk == 1)
             {
                 rankingReward = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[0];
             }
@@ -452,7 +456,7 @@ public class OldEventGUI : MonoBehaviour
             }
 
             // 月の情報を破棄
-            int fishNum = (int)(dataNum % 1000000000000);
+            long fishNum = (long)(dataNum % 1000000000000);
 
 
             int playerDispScore = 0;                                                        // 総評価種別の達成数値
@@ -536,7 +540,7 @@ public class OldEventGUI : MonoBehaviour
                 double total = Singleton<GameManager>.Instance.getEventIndexOldData((int)Singleton<GameManager>.Instance.CurrentEventOld);
 
                 // 1兆以下の数字を取得
-                int fishNumber = (int)(total % 1000000000000);
+                long fishNumber = (long)(total % 1000000000000);
 
                 // 評価によって処理を変更
 
