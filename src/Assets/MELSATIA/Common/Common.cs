@@ -24,6 +24,7 @@ public class Common
 
 		//! 正規化
 		toDirection.Normalize();
+		fromDirection.Normalize();
 		toDirectionTmp.Normalize();
 
 		//! 角度算出
