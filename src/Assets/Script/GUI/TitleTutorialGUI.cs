@@ -48,7 +48,6 @@ public class TitleTutorialGUI : MonoBehaviour {
         }
 
         Singleton<GameManager>.Instance.PlayerData.FirstStart = true;
-        Singleton<GameManager>.Instance.PlayerData.InitFastStartItemNum();
 
         Singleton<GameManager>.Instance.Save();
         Singleton<GameManager>.Instance.LoadNextScene("MainMenu");
