@@ -392,15 +392,15 @@ public class EventGUI : MonoBehaviour {
 				int rank = 0;
 				int Myrank = Singleton<GameManager>.Instance.EventMyOldRank;
 				if(Myrank == 1)
-					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[0];
+					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[0];
 				else if(Myrank <= 5)
-					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[1];
+					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[1];
 				else if(Myrank <= 20)
-					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[2];
+					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[2];
 				else if(Myrank <= 100)
-					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[3];
+					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[3];
 				else 
-					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[4];
+					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[4];
 				//コインエフェクトを非表示
 				mCoinIcon.gameObject.SetActive(false);
 				if(rank != 0){
@@ -410,13 +410,13 @@ public class EventGUI : MonoBehaviour {
 					//コインエフェクトを表示
 					mCoinIcon.gameObject.SetActive(true);
 				}
-					int oldNum = (int)(oldEventScore%1000000000000);
+					double oldNum = oldEventScore%1000000000000;
 					//スコア
 					int oldValue = 0;
-					switch(Singleton<GameManager>.Instance.CurrentEvent){
+					switch(Singleton<GameManager>.Instance.CurrentEventOld){
 						case GameManager.EventType.MonsterFishParty:
 						case GameManager.EventType.BigFishParty:
-							oldValue = oldNum/10000000;
+							oldValue = (int)(oldNum/10000000);
 							break;
 						case GameManager.EventType.MissionClearChallenge:
 						case GameManager.EventType.VSMissionChallenge:
@@ -433,10 +433,10 @@ public class EventGUI : MonoBehaviour {
 						case GameManager.EventType.BingoSheet:
 						case GameManager.EventType.BigFishContest:
 						case GameManager.EventType.HeavyFishContest:
-							oldValue = oldNum/1000000;
+							oldValue = (int)(oldNum/1000000);
 							break;
 					}
-					if(oldValue >= m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).personalGoalNum[1]){
+					if(oldValue >= m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).personalGoalNum[1]){
 						int week = oldRewardFlag/10;
 						//報酬領域を書き換える
 						Singleton<GameManager>.Instance.setEventRewardFlag((int)Singleton<GameManager>.Instance.CurrentEventOld, week*10 + 2);
