@@ -441,6 +441,7 @@ namespace UnityEngine
 		public static bool fog { get; set; }
 		public static Color fogColor { get; set; } = new Color(0.5f, 0.5f, 0.5f, 1f);
 		public static float fogDensity { get; set; } = 0.01f;
+		public static float fogEndDistance { get; set; } = 300f;
 		public static Material skybox { get; set; }
 	}
 

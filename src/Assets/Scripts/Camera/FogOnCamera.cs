@@ -12,19 +12,23 @@ public class FogOnCamera : MonoBehaviour
 
 	private bool	mRevertFog;
 	private Color	mRevertFogColor;
+	private float	mRevertFogEndDistance;
 
 	void OnPreRender()
 	{
 		mRevertFog = RenderSettings.fog;
 		mRevertFogColor = RenderSettings.fogColor;
+		mRevertFogEndDistance = RenderSettings.fogEndDistance;
 		RenderSettings.fog = true;
 		RenderSettings.fogColor = m_FogColor;
+		RenderSettings.fogEndDistance = m_FogEndDistance;
 	}
 
 	void OnPostRender()
 	{
 		RenderSettings.fog = mRevertFog;
 		RenderSettings.fogColor = mRevertFogColor;
+		RenderSettings.fogEndDistance = mRevertFogEndDistance;
 	}
 
 	public void SetFogColor(Color color)
