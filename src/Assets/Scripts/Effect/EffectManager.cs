@@ -75,7 +75,7 @@ public class EffectManager : Singleton<EffectManager> {
 	public void callEffect_GUI(float speed, bool active){
 		ParticleSystem.MainModule mainModule = this.m_GUIEffects.main;
 		{
-			mainModule.simulationSpeed = 10;
+			mainModule.simulationSpeed = speed;
 		}
 		this.m_GUIEffects.gameObject.SetActive( active );
 	}
