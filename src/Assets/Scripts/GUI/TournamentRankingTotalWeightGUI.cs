@@ -284,8 +284,8 @@ public class TournamentRankingTotalWeightGUI : MonoBehaviour
 				}
 				if (tens == 0)
 				{
-					float x = gameObject.transform.Find("Rank0").transform.position.x;
-					float x2 = gameObject.transform.Find("Rank1").transform.position.x;
+					float x = gameObject.transform.Find("Rank0").transform.localPosition.x;
+					float x2 = gameObject.transform.Find("Rank1").transform.localPosition.x;
 					float rankOffset = x - x2;
 					gameObject.transform.Find("Rank1").transform.SetLocalPositionX(x2 + rankOffset * 0.3f);
 				}
