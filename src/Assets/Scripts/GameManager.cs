@@ -2220,12 +2220,12 @@ public class GameManager : Singleton<GameManager>
 				isGetReward = true;
 			}
 			
-			int PersonalGoalNumFlag = (int)(IndexData % 1000000000000);
+			long PersonalGoalNumFlag = (long)(IndexData % 1000000000000);
 			int PersonalGoalNum = 0;
 			switch  (Singleton<GameManager>.Instance.CurrentEvent) {
 			case GameManager.EventType.MonsterFishParty :
 			case GameManager.EventType.BigFishParty:
-				PersonalGoalNum = PersonalGoalNumFlag / 10000000;
+				PersonalGoalNum = (int)(PersonalGoalNumFlag / 10000000);
 				break;
 			case GameManager.EventType.MissionClearChallenge:
 			case GameManager.EventType.VSMissionChallenge:
@@ -2242,7 +2242,7 @@ public class GameManager : Singleton<GameManager>
 			case GameManager.EventType.BingoSheet:
 			case GameManager.EventType.BigFishContest:
 			case GameManager.EventType.HeavyFishContest:
-				PersonalGoalNum = PersonalGoalNumFlag / 1000000;
+				PersonalGoalNum = (int)(PersonalGoalNumFlag / 1000000);
 				break;
 			}
 			if (PersonalGoalNum >= m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).personalGoalNum[1]) {
@@ -2678,7 +2678,7 @@ public class GameManager : Singleton<GameManager>
 			}
 		}
 
-		if (m_TournamentData.course == CourseType.NorthWetland) {
+		else if (m_TournamentData.course == CourseType.NorthWetland) {
 			if (week % 2 == 0) {
 				m_TournamentData.course = CourseType.NorthWetland;
 			} else {
