@@ -578,7 +578,8 @@ public class LMBMonsterRankingGUI : MonoBehaviour
 		
 		if(index != 25)
 		{
-			if(!GameManager.Instance.SelectProfile[index].mProfileId.Equals(GameManager.Instance.NiftyCloudData.ProfileId))
+			if(string.IsNullOrEmpty(GameManager.Instance.SelectProfile[index].mProfileId) ||
+				!GameManager.Instance.SelectProfile[index].mProfileId.Equals(GameManager.Instance.NiftyCloudData.ProfileId))
 			{
 				m_IndexNum = index;
 				
