@@ -323,6 +323,7 @@ public class LureAction_Old : MonoBehaviour
             case BassLure.LureType.ShallowCrank:    //クランク(falling)
             case BassLure.LureType.SuspendMinnow:   //浮 (falling)
             case BassLure.LureType.DeepCrank:       //クランク(falling)
+            case BassLure.LureType.JiggingSpoon:    //ジギングスプーン(falling)
                 if (mCastingInfo.lurePos.y <= -0.1f)
                 {
                     mBassLureState = BassLureState.InputButtonWait;
@@ -332,6 +333,7 @@ public class LureAction_Old : MonoBehaviour
 
             case BassLure.LureType.SpinnerBait:     //スピナーベイト(falling)
             case BassLure.LureType.RubberJig:       //ラパラ　ラバージグ(falling)
+            case BassLure.LureType.CurlyTail:       //CurlyTail(falling)
                 if (mCastingInfo.lurePos.y <= -0.05f)
                 {
                     mBassLureState = BassLureState.InputButtonWait;
