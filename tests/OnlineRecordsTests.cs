@@ -371,6 +371,17 @@ public class OnlineRecordsTests : SceneTest
 		window.SetActive(true);
 		Assert.False(window.activeSelf);
 		Assert.Equal(500, Game.PlayerMoney);
+
+		// Asked again while the profile row is not there to fetch: nothing is overwritten and the recovery stays asked for.
+		NCMBObject recovery = Assert.Single(Rows("ProfileRecovery"));
+		recovery["recoveryFlag"] = 1;
+		recovery.SaveAsync();
+		own.DeleteAsync(e => { });
+		StandInEngine.Frame();
+		StandInEngine.Broadcast("OnApplicationPause", false);
+		StandInEngine.Frames(6);
+		Assert.Equal("Hana", Game.PlayerData.Name);
+		Assert.Equal(1L, Assert.Single(Rows("ProfileRecovery"))["recoveryFlag"]);
 	}
 
 	[Fact]

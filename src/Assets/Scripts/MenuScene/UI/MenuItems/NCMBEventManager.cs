@@ -130,7 +130,8 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 				
 			}
 			AddSyncConnectingCount(-1);
-			EndRecovery();
+			if (e0 == null && objList != null && objList.Count > 0)
+				EndRecovery();
 		});
 	}
 
