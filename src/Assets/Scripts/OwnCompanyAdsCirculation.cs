@@ -144,7 +144,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour
         OwnCompanyAdsCirculation.URLNameTable m_URLNameTable;
         string localUrl = "http://www.raldatia.jp/";
         m_URLNameTable = m_URLNameTable_Android[linkAdIndex];
-        localUrl += linkAdUrl[linkAdIndex];
+        localUrl += linkAdIndex < linkAdUrl.Length ? linkAdUrl[linkAdIndex] : string.Empty;
         if (linkAdIndex == linkAdUrl.Length - 1) {
             switch (LanguageManager.Instance.inLanguage)
             {
@@ -156,7 +156,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour
             }
             localUrl += ".html";
         }
-        else if (adAnalyticsName[linkAdIndex] == "FlyFishingII")
+        else if (linkAdIndex < adAnalyticsName.Length && adAnalyticsName[linkAdIndex] == "FlyFishingII")
         {
             switch (LanguageManager.Instance.inLanguage)
             {
