@@ -178,7 +178,7 @@ public class WeeklyExpRankingGUI : MonoBehaviour {
 				break;
 			}
 			//一番目のチェック
-			long	longExp = Singleton<GameManager>.Instance.SelectProfileWeekly[cnt].mWeeklyExp;
+			long	longExp = Singleton<GameManager>.Instance.SelectProfileWeekly[index].mWeeklyExp;
 			int	totalExp = 0;
 			if (longExp != 0) {
 				totalExp = (int)(longExp % Bass3Define.offsetWeeklyExp);
@@ -220,8 +220,8 @@ public class WeeklyExpRankingGUI : MonoBehaviour {
 				log.transform.Find("Rank0").GetComponent<RawImage>().color = new Color32( 0,0,0,0 );
 			}
 			if (rankNum10 == 0) {										// 現在の位置
-				float x0 = log.transform.Find("Rank0").transform.position.x;			// 基準
-				float x1 = log.transform.Find("Rank1").transform.position.x;			// 現在
+				float x0 = log.transform.Find("Rank0").transform.localPosition.x;			// 基準
+				float x1 = log.transform.Find("Rank1").transform.localPosition.x;			// 現在
 				float dis = x0 - x1;
 				log.transform.Find("Rank1").transform.SetLocalPositionX( x1 + dis*0.3f );  // 30%をプラスさせて0のときは寄せる
 			}
@@ -258,8 +258,8 @@ public class WeeklyExpRankingGUI : MonoBehaviour {
 				log.transform.Find("ImageClothes").GetComponent<RawImage>().texture =  m_PlayerClothesImage[clothesNo];
 			}
 			//プレイヤーIDが一致する場合、自分の順位と情報を記録する
-			if(Singleton<GameManager>.Instance.SelectProfile[index].mProfileId != null &&
-			   Singleton<GameManager>.Instance.SelectProfile[index].mProfileId != string.Empty){
+			if(Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId != null &&
+			   Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId != string.Empty){
 				if (Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId.Equals (Singleton<GameManager>.Instance.NiftyCloudData.ProfileId)) {
 					rankSave = rankIndex;
 					mMyLevel = Singleton<GameManager>.Instance.SelectProfileWeekly[index].mLv;
