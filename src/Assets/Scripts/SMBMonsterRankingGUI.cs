@@ -273,8 +273,8 @@ public class SMBMonsterRankingGUI : MonoBehaviour
             }
 
             if(tImageRankNum1P == 0){
-			    float tRank0Pos = tRank_Instance.transform.Find("Rank0").transform.position.x;
-			    float tRank1Pos = tRank_Instance.transform.Find("Rank1").transform.position.x;
+			    float tRank0Pos = tRank_Instance.transform.Find("Rank0").transform.localPosition.x;
+			    float tRank1Pos = tRank_Instance.transform.Find("Rank1").transform.localPosition.x;
 			    float tSubPos = tRank0Pos - tRank1Pos;
                 tRank_Instance.transform.Find ( "Rank1" ).transform.SetLocalPositionX(tRank1Pos + tSubPos * 0.3f);
             }
@@ -543,7 +543,7 @@ public class SMBMonsterRankingGUI : MonoBehaviour
             return;
         }
         if(index != 25){
-            if(!Singleton<GameManager>.Instance.SelectProfile[index].mProfileId.Equals ( Singleton<GameManager>.Instance.NiftyCloudData.ProfileId )){
+            if(!object.Equals ( Singleton<GameManager>.Instance.SelectProfile[index].mProfileId, Singleton<GameManager>.Instance.NiftyCloudData.ProfileId )){
                 m_IndexNum = index;
                 GameObject tSrcObject = mContent.transform.Find("SMBMonsterRankingLog" + m_CountNum[index].ToString()).gameObject;
                 tSrcObject.transform.Find("Frame").transform.GetComponent<RawImage>().texture = m_Line[1];
