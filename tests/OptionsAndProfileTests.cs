@@ -544,6 +544,7 @@ public class OptionsAndProfileTests : SceneTest, IDisposable
 		Game.PlayerData.LV = 7;
 		Game.PlayerData.setFacePurchased(3);
 		Game.PlayerData.setEquipFace(3);
+		Game.setEventIndexData((int)Game.CurrentEvent, 12e6 + 345);	// this event's record: 12 and 345, as SendEventData keeps it
 		Assert.True(Part(transfer, "m_DataTakeoverBase").activeSelf);
 		Assert.Equal(Game.NiftyCloudData.UserId, ((Text)Get(transfer, "mDisplayUserId")).text);
 		Tap(Part(transfer, "m_DataTakeoverBase"), "OpenDataTakeoverSave", transfer.gameObject);
@@ -576,6 +577,7 @@ public class OptionsAndProfileTests : SceneTest, IDisposable
 		Assert.Equal(4200, Game.PlayerMoney);
 		Assert.Equal(7, Game.PlayerLV);
 		Assert.Equal(3, Game.PlayerData.getEquipFace());
+		Assert.Equal(new[] { 12, 345 }, new[] { Game.getEventData00(), Game.getEventData01() });
 		Assert.Equal(1L, NCMB.NCMBStandIn.All("DataMigrationData_Google")[0]["ReceiveParameter"]);
 		Tap(Part(transfer, "m_DataTakeoverEnd"), "ReturnMainmenu2", transfer.gameObject);
 		Assert.True(GameObject.Find("GameGUIManager/MainMenuGUI").activeSelf);

@@ -530,6 +530,7 @@ public partial class NCMBEventManager :  Singleton<NCMBEventManager>
                             switch ((GameManager.EventType)i) {
                                 case GameManager.EventType.MonsterFishParty:
                                 case GameManager.EventType.BigFishParty:
+                                    eventData2 = eventData % 10000000;
                                     eventData = eventData / 10000000;
                                     break;
 
@@ -548,6 +549,7 @@ public partial class NCMBEventManager :  Singleton<NCMBEventManager>
                                 case GameManager.EventType.BingoSheet:
                                 case GameManager.EventType.BigFishContest:
                                 case GameManager.EventType.HeavyFishContest:
+                                    eventData2 = eventData % 1000000;
                                     eventData = eventData / 1000000;
                                     break;
                             }
