@@ -72,7 +72,7 @@ public class RoundShadow : MonoBehaviour {
 				playerToSummaryLure.y=0;
 				playerToSummaryLure = Vector3.Normalize(playerToSummaryLure);
 
-				pos.y = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.position.y  - (hit.distance - 0.02f);
+				pos.y = rayStart.y  - (hit.distance - 0.02f);
 				transform.position = pos   -  playerToSummaryLure * Bass3Define.LureShadowOffsetPosZ[bassLureType];
 
 				if(Singleton<FishManager>.Instance.IsFighting){
