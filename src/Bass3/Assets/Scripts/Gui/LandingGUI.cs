@@ -782,12 +782,12 @@ public class LandingGUI : GUIBase
 					if(fish.getFishType() == FishManager.FishType.BigMouthBass ||
 						fish.getFishType() == FishManager.FishType.SmallMouthBass)
 					{
-						if(fish.SizeType >= SchoolChild.SizeType.Big)mLvCheck[3]=true;
+						if(fish.SizeType <= SchoolChild.SizeType.Big)mLvCheck[3]=true;
 					}
 				}else
 				{
 					if(Singleton<GameManager>.Instance.GetTournamentData.target == fish.getFishType() &&
-						fish.SizeType >= SchoolChild.SizeType.Big)mLvCheck[3]=true;
+						fish.SizeType <= SchoolChild.SizeType.Big)mLvCheck[3]=true;
 				}
 						
 				if(mReplayWeight >= 15000)mLvCheck[4]=true;
@@ -824,12 +824,12 @@ public class LandingGUI : GUIBase
 					if(fish.getFishType() == FishManager.FishType.BigMouthBass ||
 						fish.getFishType() == FishManager.FishType.SmallMouthBass)
 					{
-						if(fish.SizeType >= SchoolChild.SizeType.Monster)mLvCheck[4]=true;
+						if(fish.SizeType <= SchoolChild.SizeType.Monster)mLvCheck[4]=true;
 					}
 				}else
 				{
 					if(Singleton<GameManager>.Instance.GetTournamentData.target == fish.getFishType() &&
-						fish.SizeType >= SchoolChild.SizeType.Monster)mLvCheck[4]=true;
+						fish.SizeType <= SchoolChild.SizeType.Monster)mLvCheck[4]=true;
 				}
 				break;
 			}
