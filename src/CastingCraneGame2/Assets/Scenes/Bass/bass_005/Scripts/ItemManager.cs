@@ -364,6 +364,13 @@ public class ItemManager : Singleton<ItemManager>
        
 	public void FlagAllOff()
 	{
+		if (mIsInitTargetCamera)
+		{
+			// ターゲットモード終了
+			InGameGUIManager.Instance.m_CommonGUI.endTargetMode();
+			mIsInitTargetCamera = false;
+		}
+		mIsInitWideSonar = false;
 		mItemFlags = 0;
 	}
 
