@@ -143,6 +143,7 @@ public class ProfileGUI : MonoBehaviour
 
 		m_OpenFromAnywhere = OpenProfileNum.Profile;
 
+        m_PlayerName.text = Singleton<GameManager>.Instance.PlayerData.Name;
         m_RankLv.text = "LV " + Singleton<GameManager>.Instance.PlayerData.LV.ToString();
         m_RankExpNum.text = Singleton<GameManager>.Instance.PlayerData.EXP.ToString();
         m_RankText.setTextFileName ("common/player_rank_" + ((int)Singleton<GameManager>.Instance.PlayerData.PlayerRank).ToString ("D2"));
