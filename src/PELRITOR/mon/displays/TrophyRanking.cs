@@ -248,11 +248,11 @@ using UnityEngine;
 					break;
 				}
 
-				int TrophyNum = Singleton<GameManager>.Instance.SelectProfile[i].mTournamentAllTrophyNum;
+				int TrophyNum = Singleton<GameManager>.Instance.SelectProfile[g].mTournamentAllTrophyNum;
 
-				int gold_count = ((int)Singleton<GameManager>.Instance.SelectProfile [i].mTournamentAllTrophyNum / GOLDNUM);
-				int silver_count = ((int)Singleton<GameManager>.Instance.SelectProfile [i].mTournamentAllTrophyNum - (gold_count * GOLDNUM)) / SILVERNUM;
-				int bronze_count = ((int)Singleton<GameManager>.Instance.SelectProfile [i].mTournamentAllTrophyNum) % SILVERNUM;
+				int gold_count = ((int)Singleton<GameManager>.Instance.SelectProfile [g].mTournamentAllTrophyNum / GOLDNUM);
+				int silver_count = ((int)Singleton<GameManager>.Instance.SelectProfile [g].mTournamentAllTrophyNum - (gold_count * GOLDNUM)) / SILVERNUM;
+				int bronze_count = ((int)Singleton<GameManager>.Instance.SelectProfile [g].mTournamentAllTrophyNum) % SILVERNUM;
 
 
 				//トロフィー数が上限を超えていないか?
@@ -263,7 +263,7 @@ using UnityEngine;
 				}
 
 				//トロフィー取得数が0の人は表示しない
-				if(Singleton<GameManager>.Instance.SelectProfile[i].mTournamentAllTrophyNum == 0)
+				if(Singleton<GameManager>.Instance.SelectProfile[g].mTournamentAllTrophyNum == 0)
 				{
 					g++;
 					continue;
