@@ -289,7 +289,7 @@ namespace alrotec
             for (int no = 0; no < m_NotPauseList.Count; no++)
             {
                 //クラスの指定がなければ単に比較
-                if (className == string.Empty && m_NotPauseList[no].m_notPauseGameObject == obj)
+                if ((className == string.Empty || string.IsNullOrEmpty(m_NotPauseList[no].m_notPauseScriptName)) && m_NotPauseList[no].m_notPauseGameObject == obj)
                 {
                     isRet = true;
                     break;
@@ -330,7 +330,7 @@ namespace alrotec
                 m_PauseObjectList[i].m_rigidbodyVelocities = new RigidbodyVelocity[m_PauseObjectList[i].m_pausingRigidbodies.Length];
                 for (int j = 0; j != m_PauseObjectList[i].m_pausingRigidbodies.Length; j++)
                 {
-                    string typeName = m_PauseObjectList[i].GetType().FullName;
+                    string typeName = m_PauseObjectList[i].m_pausingRigidbodies[j].GetType().FullName;
                     if (checkNotPause(m_PauseObjectList[i].m_pausingRigidbodies[j].gameObject, typeName))
                         continue;
 
