@@ -278,8 +278,8 @@ public class TournamentRankingFishNumGUI : MonoBehaviour{
 			//10位未満の場合寄せる
 			if( n == 0 )
 			{
-				var posX = TournamentRanking.transform.Find("Rank0").transform.position.x;
-				var posX2 = TournamentRanking.transform.Find("Rank1").transform.position.x;
+				var posX = TournamentRanking.transform.Find("Rank0").transform.localPosition.x;
+				var posX2 = TournamentRanking.transform.Find("Rank1").transform.localPosition.x;
 				var distanceX = posX - posX2;
 				TournamentRanking.transform.Find("Rank1").transform.SetLocalPositionX( posX2 + ( distanceX * 0.3f ) );
 			}
