@@ -84,7 +84,7 @@ public class TournamentInformationWindowGUI : MonoBehaviour
 
 		for( int i = 0; i < Bass3Define.PastTournamentNum; i ++ )
 		{
-			int tournamentEventDay = (callIndex - (i + 1)) % Bass3Define.TournamentNum;
+			int tournamentEventDay = ((callIndex - (i + 1)) % Bass3Define.TournamentNum + Bass3Define.TournamentNum) % Bass3Define.TournamentNum;
 			participation = Singleton<GameManager>.Instance.PlayerData.getTournamentParticipationFlag( tournamentEventDay );
 			int num = (callIndex - (i + 1)) / Bass3Define.TournamentNum;
 			int index = Singleton<GameManager>.Instance.PlayerData.getTournamentParticipationIndex( tournamentEventDay );
