@@ -879,6 +879,7 @@ public class CourseMissionEventTests : SceneTest
 		for (int i = 0; i < tournaments.Length; i++)
 			tournaments[i] = new TournamentDataTbl.TournamentData { course = GameManager.CourseType.LakeAcer, condition = GameManager.TournamentConditionType.TotalWeight,
 				target = FishManager.FishType.Any, lureCondition = GameManager.LureConditionType.ALL, KeeperSize_cm = 30f };
+		tournaments[9].course = GameManager.CourseType.SouthWetland;
 		Set(game, "m_TournamentConditionInfo", new[] { Add<TournamentConditionInfoTbl>(Child("ConditionTbl", game.gameObject), new { m_TournamentConditionInfo = days }) });
 		Set(game, "m_TournamentDataTbl", new[] { Add<TournamentDataTbl>(Child("TournamentTbl", game.gameObject), new { m_TournamentData = tournaments }) });
 
@@ -977,6 +978,14 @@ public class CourseMissionEventTests : SceneTest
 		Assert.False(reward.activeSelf);
 		Assert.Equal(500, game.PlayerMoney);
 		Assert.Equal(1, game.getGoldTrophyNum(2));
+
+		// Four days back, in the week before, the south wetland's tournament 9 was held on the north wetland, and shows so.
+		past.OpenTournamentPastIndex();
+		past.SendMessage("OpenPastRanking3");
+		StandInEngine.RunSeconds(1f);
+		Assert.Equal(GameManager.CourseType.NorthWetland, game.GetTournamentData.course);
+		Assert.Equal("tournaments_stage_north_c", w.Find("StageIcon").GetComponent<tk2dSprite>().CurrentSprite.name);
+		Assert.Equal("ノースウェットランド", TextOf(w.Find("StageName")));
 		NoExceptions();
 	}
 

@@ -483,7 +483,7 @@ public class TournamentGUI : MonoBehaviour
 
 			string[] word = {"_s","_c"};
 
-			int crs = (int)Singleton<GameManager>.Instance.GetTournamentData.course;
+			int crs = (int)Singleton<GameManager>.Instance.GetTournamentDataTbl(sex).course;
 			int wth = (int)Singleton<GameManager>.Instance.GetTournamentConditionInformation.weather;
 
 			int change = m_EventDay % Bass3Define.TournamentNum;
@@ -501,7 +501,7 @@ public class TournamentGUI : MonoBehaviour
 					crs = 2;
 				}
 			}
-			if (crs == 2)
+			else if (crs == 2)
 			{
 				if (sub % 2 == 0)
 				{
