@@ -16,16 +16,18 @@ public class FishingLogGUI : GUIBase {
 
     public void TouchArrowUp() {
 
+        int count = Singleton<PlayerManager>.Instance.getFishList().Count;
         nowPage += oneTouchMove;
-        if ( nowPage >= fishData.Length ) nowPage -= fishData.Length;
+        if ( nowPage >= count ) nowPage = ( count > 0 ) ? nowPage % count : 0;
 
         SortFishData();
     }
 
     public void TouchArrowDown() {
 
+        int count = Singleton<PlayerManager>.Instance.getFishList().Count;
         nowPage -= oneTouchMove;
-        if ( nowPage < 0 ) nowPage += fishData.Length;
+        if ( nowPage < 0 ) nowPage = ( count > 0 ) ? ( ( nowPage % count ) + count ) % count : 0;
 
         SortFishData();
     }
