@@ -77,6 +77,10 @@ public class MissionInfoReleaseTbl : MonoBehaviour
         {
             for (int i = 0; i < m_MissionInfo.Length; ++i)
             { 
+                if (m_MissionInfo[i] == null)
+                {
+                    m_MissionInfo[i] = new MissionInfoRelease();
+                }
                 Array.Resize(ref m_MissionInfo[i].MissionData, missionDataNum);  
             }
         }
