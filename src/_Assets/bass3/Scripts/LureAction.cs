@@ -1428,7 +1428,7 @@ public class LureAction : MonoBehaviour
 			}
 		}
 
-        if (-this.mRayDirection < this.m_ratePosY)
+        if (-this.mRayDirection > this.m_ratePosY)
         {
             m_ratePosY = -(this.mRayDirection - 0.05f);
         }
