@@ -39,7 +39,14 @@ using UnityEngine;
 			{
 				m_ItemIcon.SetSprite ("fish_icon_" + fishIndex.ToString("D2"));
 			}
-			m_ItemName.setTextFileName ("common/fish_name_" + fishIndex.ToString ("D2"), 0);
+			if(fishIndex != -1)
+			{
+				m_ItemName.setTextFileName ("common/fish_name_" + fishIndex.ToString ("D2"), 0);
+			}
+			else
+			{
+				m_ItemName.setTextFileName ("common/item_name_" + itemIndex.ToString ("D2"), 0);
+			}
 			m_ItemDescription.setTextFileName ("common/item_description_" + itemIndex.ToString ("D2"), 0);
 
 			//選択したアイテムインデックス番号を格納
