@@ -29,6 +29,7 @@ public class CameraPad : MonoBehaviour
     const float BOX_COLLIDER_OFFSET_RATE = 3f;  //当たり判定を拡大する倍率
 
     int touchIndex = -1;                       //タッチ番号
+    int touchFingerId = -1;                    //タッチの指ID
 
 	bool mIsWaterSurfaceCameraActive = true;		//まだ戦闘カメラがアクティブかどうか（チュートリアル用）
 
@@ -147,6 +148,10 @@ public class CameraPad : MonoBehaviour
             if (Input.touchCount == 1 || touchIndex == -1)
             {
                 touchIndex = Input.touchCount - 1;
+                if (touchIndex >= 0)
+                {
+                    touchFingerId = Input.GetTouch(touchIndex).fingerId;
+                }
             }
             mTouchFlg = true;
             StartCoroutine("UpdateChaseTouchPoint");
@@ -179,7 +184,18 @@ public class CameraPad : MonoBehaviour
             }
             else if (Input.touchCount > 1)
             {
-                touchPos = Common.GetTouchPosition(touchIndex);
+                for (int i = 0; i < Input.touchCount; i++)
+                {
+                    if (Input.GetTouch(i).fingerId == touchFingerId)
+                    {
+                        touchIndex = i;
+                        break;
+                    }
+                }
+                if (touchIndex >= 0 && touchIndex < Input.touchCount)
+                {
+                    touchPos = Common.GetTouchPosition(touchIndex);
+                }
             }
             Singleton<PlayerManager>.Instance.getLureStateInfo().IsPadControll = true;
 
