@@ -597,7 +597,8 @@ public class MissionRankingGUI : MonoBehaviour
 
 		if (index != 25)
 		{
-			if  (Singleton< GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton< GameManager>.Instance.NiftyCloudData.ProfileId))
+			if  (Singleton< GameManager>.Instance.SelectProfile[index].mProfileId != null &&
+				Singleton< GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton< GameManager>.Instance.NiftyCloudData.ProfileId))
 			{
 				// 自分の情報.
 				m_IndexNum = index;

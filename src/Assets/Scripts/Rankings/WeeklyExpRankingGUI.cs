@@ -536,7 +536,8 @@ public class WeeklyExpRankingGUI : MonoBehaviour {
 			if (Mathf.Abs (Input.mousePosition.y - pushPos.y) < 5 ) {
 				//プレイヤーIDが一致するプレイヤーは除く（プレイヤー情報で開く）
 				if(index != 25){
-					if (!Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId.Equals (Singleton<GameManager>.Instance.NiftyCloudData.ProfileId)) {
+					if (Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId == null ||
+						!Singleton<GameManager>.Instance.SelectProfileWeekly[index].mProfileId.Equals (Singleton<GameManager>.Instance.NiftyCloudData.ProfileId)) {
 						m_IndexNum = index;
 						//ラインのテクスチャを明るいものに変更する
 						GameObject log = (GameObject)mContent.transform.Find ("ExpWeeklyRankingLog" + m_CountNum [index]).gameObject;

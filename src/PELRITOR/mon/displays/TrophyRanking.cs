@@ -691,7 +691,8 @@ using UnityEngine;
 			//自分の行以外なら
 			if(index != 25)
 			{
-				if(!Singleton<GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId))
+				if(Singleton<GameManager>.Instance.SelectProfile[index].mProfileId == null ||
+					!Singleton<GameManager>.Instance.SelectProfile[index].mProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId))
 				{
 					m_IndexNum = index;	//戻ったら表示するところ
 					GameObject TmpObj = mContent.transform.Find("TrophyRankingLog" + m_CountNum[index].ToString()).gameObject;

@@ -902,7 +902,8 @@ public class EventRankingGUI : MonoBehaviour
 
 		if (index != 25)
 		{
-			if (Singleton<GameManager>.Instance.EventRanking[index].ProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId))
+			if (Singleton<GameManager>.Instance.EventRanking[index].ProfileId != null &&
+				Singleton<GameManager>.Instance.EventRanking[index].ProfileId.Equals(Singleton<GameManager>.Instance.NiftyCloudData.ProfileId))
 			{
 				// 自分
 				m_IndexNum = index;
