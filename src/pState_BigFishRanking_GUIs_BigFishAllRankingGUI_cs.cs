@@ -240,8 +240,8 @@ public class BigFishAllRankingGUI : MonoBehaviour {
 			}
 			// ランクが1ケタだったら
 			if ( play10 == 0 ) {
-				float rank0PosX = rankingLog.transform.Find( "Rank0" ).transform.position.x;
-				float rank1PosX = rankingLog.transform.Find( "Rank1" ).transform.position.x;
+				float rank0PosX = rankingLog.transform.Find( "Rank0" ).transform.localPosition.x;
+				float rank1PosX = rankingLog.transform.Find( "Rank1" ).transform.localPosition.x;
 
 				float over = rank0PosX - rank1PosX;
 

@@ -240,8 +240,8 @@ public class MissionRankingGUI : MonoBehaviour
 			if (Rank0 == 0)
 			{
 				// ランクの十の位がなかったらランク1の位置を左に寄せて並びを良くする.
-				float Posx0 = tmpRanking.transform.Find("Rank0").transform.position.x ;
-				float Posx1 = tmpRanking.transform.Find("Rank1").transform.position.x ;
+				float Posx0 = tmpRanking.transform.Find("Rank0").transform.localPosition.x ;
+				float Posx1 = tmpRanking.transform.Find("Rank1").transform.localPosition.x ;
 				float diffx = Posx0 - Posx1;
 
 				tmpRanking.transform.Find("Rank1").transform.SetLocalPositionX(Posx1 + diffx*0.3f);

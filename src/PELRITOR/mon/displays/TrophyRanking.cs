@@ -318,8 +318,8 @@ using UnityEngine;
 				//一桁の順位ならば座標を変更する
 				if(ranking10 == 0)
 				{
-					float Rank0 = TrophyRankingLog.transform.Find("Rank0").transform.position.x;
-					float Rank1 = TrophyRankingLog.transform.Find("Rank1").transform.position.x;
+					float Rank0 = TrophyRankingLog.transform.Find("Rank0").transform.localPosition.x;
+					float Rank1 = TrophyRankingLog.transform.Find("Rank1").transform.localPosition.x;
 
 					float length = (Rank0 - Rank1);
 

@@ -230,8 +230,8 @@ public class LMBMonsterRankingGUI : MonoBehaviour
 			if(result == 0)
 			{
 				float multi = 0.3f;
-				float posx = rankObj.transform.Find("Rank0").transform.position.x;
-				float posx2 = rankObj.transform.Find("Rank1").transform.position.x;
+				float posx = rankObj.transform.Find("Rank0").transform.localPosition.x;
+				float posx2 = rankObj.transform.Find("Rank1").transform.localPosition.x;
 				float difx = posx - posx2;
 				rankObj.transform.Find("Rank1").transform.SetLocalPositionX(posx2 + (difx * multi));
 				

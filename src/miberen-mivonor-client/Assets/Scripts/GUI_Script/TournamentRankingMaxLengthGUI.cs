@@ -261,8 +261,8 @@ public class TournamentRankingMaxLengthGUI : MonoBehaviour
 			}
 
 			if (rank == 0) {
-				float rank0Pos = obj.transform.Find ("Rank0").transform.position.x;
-				float rank1Pos = obj.transform.Find ("Rank1").transform.position.x;
+				float rank0Pos = obj.transform.Find ("Rank0").transform.localPosition.x;
+				float rank1Pos = obj.transform.Find ("Rank1").transform.localPosition.x;
 				float rankNumLength = rank0Pos - rank1Pos;
 				obj.transform.Find("Rank1").transform.SetLocalPositionX(( rank1Pos + rankNumLength * 0.3f) );
 			}

@@ -191,8 +191,8 @@ public class AllExpRankingGUI : MonoBehaviour {
 			}
 
 			if(wRank0 == 0) {
-				float SetPos = wRankingLog.transform.Find("Rank0").transform.position.x;
-				float SetPos1 = wRankingLog.transform.Find("Rank1").transform.position.x;
+				float SetPos = wRankingLog.transform.Find("Rank0").transform.localPosition.x;
+				float SetPos1 = wRankingLog.transform.Find("Rank1").transform.localPosition.x;
 				float SetPosSub = SetPos - SetPos1;
 				wRankingLog.transform.Find("Rank1").transform.SetLocalPositionX(SetPos1 + SetPosSub*0.3f);
 			}

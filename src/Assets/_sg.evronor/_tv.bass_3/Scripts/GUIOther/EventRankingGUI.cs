@@ -387,9 +387,9 @@ public class EventRankingGUI : MonoBehaviour
 				if (firstPram == 0)
 				{
 					// 最初の桁の座標を取得
-					float pram1 = log.transform.Find("Rank0").transform.position.x;
+					float pram1 = log.transform.Find("Rank0").transform.localPosition.x;
 					// 後ろの桁の座標を取得
-					float pram2 = log.transform.Find("Rank1").transform.position.x;
+					float pram2 = log.transform.Find("Rank1").transform.localPosition.x;
 
 					// 前だけ表示されているなら
 					float difference = pram1 - pram2;
