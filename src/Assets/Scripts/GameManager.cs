@@ -2201,7 +2201,10 @@ public class GameManager : Singleton<GameManager>
 			// 参加中
 			int rewardData = 0;
 			int myOldRank = Singleton<GameManager>.Instance.EventMyOldRank;
-			if (myOldRank == 1) {
+			if (myOldRank <= 0) {
+				rewardData = 0;
+			}
+			else if (myOldRank == 1) {
 				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[0];
 			}
 			else if (myOldRank <= 5) {

@@ -391,7 +391,9 @@ public class EventGUI : MonoBehaviour {
 	        if (flag == 1 && oldEventScore != 0 && OldWeek == courseDayChange2){
 				int rank = 0;
 				int Myrank = Singleton<GameManager>.Instance.EventMyOldRank;
-				if(Myrank == 1)
+				if(Myrank <= 0)
+					rank = 0;
+				else if(Myrank == 1)
 					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[0];
 				else if(Myrank <= 5)
 					rank = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[1];
