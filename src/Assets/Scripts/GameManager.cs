@@ -2205,19 +2205,19 @@ public class GameManager : Singleton<GameManager>
 				rewardData = 0;
 			}
 			else if (myOldRank == 1) {
-				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[0];
+				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[0];
 			}
 			else if (myOldRank <= 5) {
-				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[1];
+				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[1];
 			}
 			else if (myOldRank <= 20) {
-				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[2];
+				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[2];
 			}
 			else if (myOldRank <= 100) {
-				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[3];
+				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[3];
 			}
 			else {
-				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[4];
+				rewardData = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).rankReward[4];
 			}
 			if (rewardData != 0) {
 				isGetReward = true;
@@ -2225,7 +2225,7 @@ public class GameManager : Singleton<GameManager>
 			
 			long PersonalGoalNumFlag = (long)(IndexData % 1000000000000);
 			int PersonalGoalNum = 0;
-			switch  (Singleton<GameManager>.Instance.CurrentEvent) {
+			switch  (Singleton<GameManager>.Instance.CurrentEventOld) {
 			case GameManager.EventType.MonsterFishParty :
 			case GameManager.EventType.BigFishParty:
 				PersonalGoalNum = (int)(PersonalGoalNumFlag / 10000000);
@@ -2248,7 +2248,7 @@ public class GameManager : Singleton<GameManager>
 				PersonalGoalNum = (int)(PersonalGoalNumFlag / 1000000);
 				break;
 			}
-			if (PersonalGoalNum >= m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).personalGoalNum[1]) {
+			if (PersonalGoalNum >= m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEventOld).personalGoalNum[1]) {
 				isGetReward = true;
 			}
 		}
