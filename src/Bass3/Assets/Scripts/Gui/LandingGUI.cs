@@ -810,12 +810,12 @@ public class LandingGUI : GUIBase
 					if(fish.getFishType() == FishManager.FishType.BigMouthBass ||
 						fish.getFishType() == FishManager.FishType.SmallMouthBass)
 					{
-						if(fish.SizeType >= SchoolChild.SizeType.Big)mLvCheck[3]=true;
+						if(fish.SizeType <= SchoolChild.SizeType.Big)mLvCheck[3]=true;
 					}
 				}else
 				{
 					if(Singleton<GameManager>.Instance.GetTournamentData.target == fish.getFishType() &&
-						fish.SizeType >= SchoolChild.SizeType.Big)mLvCheck[3]=true;
+						fish.SizeType <= SchoolChild.SizeType.Big)mLvCheck[3]=true;
 				}
 
 				if(Singleton<GameManager>.Instance.GetTournamentData.target == FishManager.FishType.BigMouthBass |
