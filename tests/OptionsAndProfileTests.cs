@@ -1,5 +1,5 @@
-// Jobs of the option screen, the language switches, the back key, the profile and the data transfer
-// (issue 8, jobs 6-10), on the Title and MainMenu scenes the start builds.
+// Jobs of the option screen, the language switches, the back key, the profile and the data transfer,
+// on the Title and MainMenu scenes the start builds.
 using System;
 using System.IO;
 using UnityEngine;

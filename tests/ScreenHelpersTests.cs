@@ -1,4 +1,4 @@
-// Issue 13 jobs: screen fade and scene change, effects.
+// Jobs of the screen helpers: screen fade and scene change, effects.
 using System;
 using System.Linq;
 using UnityEngine;
