@@ -343,8 +343,8 @@ public class TournamentGUI : MonoBehaviour
 			m_EventDay = mIndexNum;
 
 			//1週間ごとにループ
-			int sex = m_EventDay % Bass3Define.TournamentNum;
-			Singleton<GameManager>.Instance.GetTournamentNum = sex;
+			int tournamentNum = m_EventDay % Bass3Define.TournamentNum;
+			Singleton<GameManager>.Instance.GetTournamentNum = tournamentNum;
 
 
 			//大会開始イベントデータ日数を格納
@@ -416,11 +416,11 @@ public class TournamentGUI : MonoBehaviour
 			//大会アイコン表示
 			if (LanguageManager.Instance.inLanguage != SystemLanguage.Japanese)
 			{
-				m_TournamentIcon.SetSprite("tournaments_img" + sex.ToString("D2") + "_en");
+				m_TournamentIcon.SetSprite("tournaments_img" + tournamentNum.ToString("D2") + "_en");
 			}
 			else
 			{
-				m_TournamentIcon.SetSprite("tournaments_img" + sex.ToString("D2") + "_jp");
+				m_TournamentIcon.SetSprite("tournaments_img" + tournamentNum.ToString("D2") + "_jp");
 			}
 
 
@@ -467,8 +467,8 @@ public class TournamentGUI : MonoBehaviour
 			m_WaterTemperatureText.setTextFileName ("mission/water_temperature_" + ((int)Singleton<GameManager>.Instance.GetTournamentConditionInformation.waterTemperature).ToString("D2"), index0);
 
 
-			m_Description00.setTextFileName("tournament/tournament_description_" + sex.ToString("D2"), index0);
-			m_Description01.setTextFileName("tournament/tournament_detail_description_" + sex.ToString("D2"), index0);
+			m_Description00.setTextFileName("tournament/tournament_description_" + tournamentNum.ToString("D2"), index0);
+			m_Description01.setTextFileName("tournament/tournament_detail_description_" + tournamentNum.ToString("D2"), index0);
 
 
 
@@ -483,7 +483,7 @@ public class TournamentGUI : MonoBehaviour
 
 			string[] word = {"_s","_c"};
 
-			int crs = (int)Singleton<GameManager>.Instance.GetTournamentDataTbl(sex).course;
+			int crs = (int)Singleton<GameManager>.Instance.GetTournamentDataTbl(tournamentNum).course;
 			int wth = (int)Singleton<GameManager>.Instance.GetTournamentConditionInformation.weather;
 
 			int change = m_EventDay % Bass3Define.TournamentNum;
