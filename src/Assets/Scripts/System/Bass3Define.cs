@@ -168,7 +168,7 @@ public static class Bass3Define
 	//==========================================================================
 	// トーナメント
 	//==========================================================================
-	public const int TournamentNum = 10;		// 大会の数 (GameManager.TournamentMaxNum, "1~10のトーナメント番号", TournamentPastIndexGUI: day += 10)
+	public const int TournamentNum = 10;		// 大会の数 (GameManager.TournamentMaxNum, "1~10のトーナメント番号")
 	public const int PastTournamentNum = 8;		// TournamentPastIndexGUI.OpenPastRanking0～7
 	public const int ReplayDataNum = 5;			// 1大会で記録する魚 ("最大5段入れる")
 	public const int SelectReplayData = 10;		// NPCのリプレイ (TournamentGUI: NpcAId 0～4, NpcBId 5～9)

@@ -65,7 +65,7 @@ public class TournamentPastIndexGUI : MonoBehaviour
 
 			if( day <= -1 )
 			{
-				day += 10;
+				day += Bass3Define.TournamentNum;
 			}
 
 			if( LanguageManager.Instance.inLanguage != SystemLanguage.Japanese )
