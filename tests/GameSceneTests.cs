@@ -902,6 +902,88 @@ public class GameSceneTests : SceneTest
 		Assert.Equal(1, mGame.CountFishingPointNum);
 	}
 
+	// A mission's target takes the spot's best odds times the mission's generation rate, a tournament's swaps in; a target the spot lacks leaves its odds.
+	[Theory]
+	[InlineData(GameManager.GameStatusNum.Mission, FishManager.FishType.LargeMouthBass, 140, 30)]	// already the likeliest
+	[InlineData(GameManager.GameStatusNum.Mission, FishManager.FishType.BlueGill, 30, 140)]
+	[InlineData(GameManager.GameStatusNum.Mission, FishManager.FishType.Carp, 70, 30)]
+	[InlineData(GameManager.GameStatusNum.Tournament, FishManager.FishType.Carp, 70, 30)]
+	public void ATargetFishTakesTheSpotsBestOdds(GameManager.GameStatusNum status, FishManager.FishType target, int largemouth, int bluegill)
+	{
+		Managers(status);
+		mGame.setCourseType(GameManager.CourseType.ThunderLake);	// largemouth 70, bluegill 30
+		Set(mGame, "m_MissionInformation", new MissionInfoTbl.MissionInfo { startTimeHour = 6, targetFishName = target });
+		Set(mGame, "m_TournamentData", new TournamentDataTbl.TournamentData { course = GameManager.CourseType.ThunderLake, target = target });
+		GameObject point = FishingPoint(FishManager.FishType.LargeMouthBass, FishManager.FishType.BlueGill);
+		Place(point, 2f, GameManager.CourseType.None);
+
+		Assert.Equal(new[] { largemouth, bluegill }, point.GetComponent<GenerationProbability>().mSpotTargetProbability);
+	}
+
+	[Fact]
+	public void ASpotWithASingleTargetKindPlacesItsFishWhenItsOddsAskForASecondKind()
+	{
+		InitFishingPointExcelData data = Resources.Load<InitFishingPointExcelData>("Data/InitFishingPointExcelData");
+		foreach (InitFishingPointExcelData.Param season in data.sheets[(int)GameManager.CourseType.ThunderLake].list)
+		{
+			season.mSpotFishNumProbabilityShallow = new[] { 0, 0, 100, 0 };	// two fish
+			season.mSpotFishKindNumProbability = new[] { 100, 100, 100 };	// of two kinds
+			season.mSpotTargetFishKindNum = 1;
+			season.mSpotTargetFishKind = new[] { (int)FishManager.FishType.LargeMouthBass };
+			season.mSpotTargetProbability = new[] { 100 };
+		}
+		Resources.Register("Data/InitFishingPointExcelData", data);
+		Managers(GameManager.GameStatusNum.FreeFishing);
+		mGame.setCourseType(GameManager.CourseType.ThunderLake);
+		GameObject point = FishingPoint(FishManager.FishType.LargeMouthBass);
+		Place(point, 1f, GameManager.CourseType.None);
+
+		Assert.Equal(SchoolChild.SizeType.Small, School(point, FishManager.FishType.LargeMouthBass));
+	}
+
+	[Fact]
+	public void AMissionPlacesOffTargetFishByItsOwnCoursesRate()
+	{
+		InitFishingPointExcelData data = Resources.Load<InitFishingPointExcelData>("Data/InitFishingPointExcelData");
+		foreach (InitFishingPointExcelData.Param season in data.sheets[(int)GameManager.CourseType.CircleLake].list)
+		{
+			season.mSpotFishNumProbabilityShallow = new[] { 0, 100, 0, 0 };	// one target fish
+			season.mSpotNonTargetFishNumProbability = new[] { 0, 100, 0 };	// and one rainbow trout beside it
+		}
+		Resources.Register("Data/InitFishingPointExcelData", data);
+		Managers(GameManager.GameStatusNum.Mission);	// no tournament played: its course is still Thunder Lake
+		Set(mGame, "m_MissionInformation", new MissionInfoTbl.MissionInfo { startTimeHour = 6, targetFishName = FishManager.FishType.Any });
+		mGame.setCourseType(GameManager.CourseType.CircleLake);
+		GameObject point = FishingPoint(FishManager.FishType.SmallMouthBass, FishManager.FishType.BlueGill, FishManager.FishType.RainbowTrout);
+		Place(point, 1f, GameManager.CourseType.CircleLake);
+
+		Assert.Equal(SchoolChild.SizeType.Small, School(point, FishManager.FishType.RainbowTrout));
+	}
+
+	// Places the spot's fish as the stage's activation does, each course's missions at this generation rate and off-target fish on one course only;
+	// a placement that never ends fails.
+	void Place(GameObject point, float rate, GameManager.CourseType offTargetCourse)
+	{
+		GameObject[] stage = StageManagers();
+		System.Type managerType = typeof(FishSettingParameter).GetNestedType("FishMissionGeneratedSettingManager", System.Reflection.BindingFlags.NonPublic);
+		System.Type settingType = typeof(FishSettingParameter).GetNestedType("FishMissionGeneratedSetting", System.Reflection.BindingFlags.NonPublic);
+		System.Array courses = System.Array.CreateInstance(managerType, Bass3Define.CourseNum);
+		for (int c = 0; c < courses.Length; c++)
+		{
+			System.Array missions = System.Array.CreateInstance(settingType, 1);
+			missions.SetValue(System.Activator.CreateInstance(settingType), 0);
+			Set(missions.GetValue(0), "m_GeneratedNumberRate", rate);
+			Set(missions.GetValue(0), "m_ForeignGeneratedRate", c == (int)offTargetCourse ? 1f : 0f);
+			courses.SetValue(System.Activator.CreateInstance(managerType), c);
+			Set(courses.GetValue(c), "m_MissionSetting", missions);
+		}
+		Set(Get(stage[1].GetComponent<DefineTable>(), "m_FishParame"), "m_FishMissionGeneratedSetting", courses);
+		List<GameObject> roots = new List<GameObject>(stage) { point };
+		Assert.True(System.Threading.Tasks.Task.Run(() => StandInEngine.ActivateScene(roots.ToArray())).Wait(10000), "the placement never ends");
+		Assert.True(mGame.LoadFishPlacementEnd);
+		NoExceptions();
+	}
+
 	[Fact]
 	public void AFishNoticesTheLuresAppealTakesInterestAsItRisesAndBites()
 	{

@@ -230,7 +230,7 @@ public class GenerationProbability : MonoBehaviour
 		int tempProbability = 0;
 		int num = 0;
 		int missionProb = 0;
-		int missionValue = 0;
+		int missionValue = -1;
 		int tournamentProb = 0;
 		float magnification = 1.0f;
 		MissionInfoTbl.MissionInfo missionInfo = Singleton<GameManager>.Instance.GetMissionInformation;
@@ -264,8 +264,11 @@ public class GenerationProbability : MonoBehaviour
 							}
 						}
 					}
-					mSpotTargetProbability[missionValue] = (int)(tempProbability * magnification);
-					mSpotTargetProbability[num] = missionProb;
+					if (missionValue != -1)
+					{
+						mSpotTargetProbability[num] = missionProb;
+						mSpotTargetProbability[missionValue] = (int)(tempProbability * magnification);
+					}
 				}
 			}
 		}
@@ -292,8 +295,11 @@ public class GenerationProbability : MonoBehaviour
 							missionValue = i;
 						}
 					}
-					mSpotTargetProbability[missionValue] = tempProbability;
-					mSpotTargetProbability[num] = tournamentProb;
+					if (missionValue != -1)
+					{
+						mSpotTargetProbability[missionValue] = tempProbability;
+						mSpotTargetProbability[num] = tournamentProb;
+					}
 				}
 			}
 		}
@@ -351,6 +357,17 @@ public class GenerationProbability : MonoBehaviour
 			}
 		}
 		else
+		{
+			procFish = 1;
+		}
+
+		//出現確率のある対象魚が1種類なら2種類目は選べない
+		int kindNum = 0;
+		for (int i = 0; i < mSpotTargetFishKindNum; i++)
+		{
+			if (mSpotTargetProbability[i] != 0) kindNum++;
+		}
+		if (kindNum < 2)
 		{
 			procFish = 1;
 		}
@@ -598,7 +615,7 @@ public class GenerationProbability : MonoBehaviour
 				return;
 			}
 
-			GameManager.CourseType courseType = Singleton<GameManager>.Instance.GetTournamentData.course;
+			GameManager.CourseType courseType = Singleton<GameManager>.Instance.getCourseType();
 			targetfishflg = (int)((float)targetfishflg * Singleton<DefineTable>.Instance.FishParame.GetForeignGeneratedRate((int)courseType, Singleton<GameManager>.Instance.MissionNum));
 
 			random = Random.Range(0, 100);
@@ -675,7 +692,7 @@ public class GenerationProbability : MonoBehaviour
 				return;
 			}
 
-			GameManager.CourseType courseType = Singleton<GameManager>.Instance.GetTournamentData.course;
+			GameManager.CourseType courseType = Singleton<GameManager>.Instance.getCourseType();
 			targetfishflg = (int)((float)targetfishflg * Singleton<DefineTable>.Instance.FishParame.GetForeignGeneratedRate((int)courseType, Singleton<GameManager>.Instance.MissionNum));
 
 			random = Random.Range(0, 100);
